@@ -3,22 +3,24 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using UC.Common;
-using UC.Common.Analytics;
-using UC.Common.Branding;
-using UC.Common.Extensions;
-using UC.Common.Graphics.Default.Extensions;
-using UC.Common.Localization;
-using UC.Common.Windows.Attributes;
-using UC.Common.Windows.Components;
-using UC.Common.Windows.Controls;
-using UC.Common.Windows.Extensions;
-using UC.Common.Windows.Utils;
+using IXRIRIX.Common;
+using IXRIRIX.Common.Analytics;
+using IXRIRIX.Common.Branding;
+using IXRIRIX.Common.Extensions;
+using IXRIRIX.Common.Graphics.Default.Extensions;
+using IXRIRIX.Common.Localization;
+using IXRIRIX.Common.Windows.Attributes;
+using IXRIRIX.Common.Windows.Components;
+using IXRIRIX.Common.Windows.Controls;
+using IXRIRIX.Common.Windows.Extensions;
+using IXRIRIX.Common.Windows.Utils;
 using IXRIRIX.Presentation.ViewModels;
 using IXRIRIX.Presentation.Windows.Properties;
 
 namespace IXRIRIX.Presentation.Windows.Controls
 {
+    using EventArgs = System.EventArgs;
+
     [NonTranslatableControl]
     [BrandableProperty("HoverColor", "GeneralHoverColor")]
     public class PresenceItemControl : RollingPanelUserControl
@@ -440,7 +442,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.hoverImageComponent1 = new UC.Common.Windows.Components.HoverImageExtenderProvider();
+            this.hoverImageComponent1 = new IXRIRIX.Common.Windows.Components.HoverImageExtenderProvider();
             this.showuserLabel = new System.Windows.Forms.Label();
             this.makecallLabel = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
@@ -451,7 +453,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.avLabel = new System.Windows.Forms.Label();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
             this.acdPictureBox = new System.Windows.Forms.PictureBox();
-            this.borderComponent1 = new UC.Common.Windows.Components.BorderComponent(this.components);
+            this.borderComponent1 = new IXRIRIX.Common.Windows.Components.BorderComponent(this.components);
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.rollOverTableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.teamsLabel = new System.Windows.Forms.Label();

@@ -43,7 +43,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             lblTitle.AdjustHeight();
         }
 
-        public event EventHandler<EventArgs.CrmAddinActionViewModelEventArgs> ActionClicked;
+        public event EventHandler<Presentation.EventArgs.CrmAddinActionViewModelEventArgs> ActionClicked;
 
         public CrmRelatedDataRecordViewModel ViewModel
         {

@@ -28,7 +28,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         /// </summary>
         private void InitializeComponent()
         {
-            this.tileControl1 = new UC.Common.Windows.Controls.TileControl();
+            this.tileControl1 = new IXRIRIX.Common.Windows.Controls.TileControl();
             this.label1 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
@@ -47,10 +47,10 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             this.tileControl1.OverflowControls = false;
             this.tileControl1.Size = new System.Drawing.Size(150, 150);
             this.tileControl1.TabIndex = 0;
-            this.tileControl1.VirtualModeInfo += new System.EventHandler<UC.Common.Windows.Controls.TileControl.VirtualModeInfoEventArgs>(this.tileControl1_VirtualModeInfo);
-            this.tileControl1.VirtualModeCreateControl += new System.EventHandler<UC.Common.Windows.Controls.TileControl.VirtualModeControlEventArgs>(this.tileControl1_VirtualModeCreateControl);
-            this.tileControl1.VirtualModeUpdateControl += new System.EventHandler<UC.Common.Windows.Controls.TileControl.VirtualModeControlEventArgs>(this.tileControl1_VirtualModeUpdateControl);
-            this.tileControl1.VirtualModeControlCreated += new System.EventHandler<UC.Common.Windows.Controls.TileControl.VirtualModeControlEventArgs>(this.tileControl1_VirtualModeControlCreated);
+            this.tileControl1.VirtualModeInfo += new System.EventHandler<IXRIRIX.Common.Windows.Controls.TileControl.VirtualModeInfoEventArgs>(this.tileControl1_VirtualModeInfo);
+            this.tileControl1.VirtualModeCreateControl += new System.EventHandler<IXRIRIX.Common.Windows.Controls.TileControl.VirtualModeControlEventArgs>(this.tileControl1_VirtualModeCreateControl);
+            this.tileControl1.VirtualModeUpdateControl += new System.EventHandler<IXRIRIX.Common.Windows.Controls.TileControl.VirtualModeControlEventArgs>(this.tileControl1_VirtualModeUpdateControl);
+            this.tileControl1.VirtualModeControlCreated += new System.EventHandler<IXRIRIX.Common.Windows.Controls.TileControl.VirtualModeControlEventArgs>(this.tileControl1_VirtualModeControlCreated);
             this.tileControl1.VisibleItemsChanged += new System.EventHandler(this.tileControl1_VisibleItemsChanged);
             // 
             // label1

@@ -5,15 +5,15 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using UC.Common;
-using UC.Common.Branding;
-using UC.Common.Extensions;
-using UC.Common.Graphics.Primitives;
-using UC.Common.Misc;
-using UC.Common.Presentation;
-using UC.Common.Windows.Controls;
-using UC.Common.Windows.Extensions;
-using UC.Domain.Models;
+using IXRIRIX.Common;
+using IXRIRIX.Common.Branding;
+using IXRIRIX.Common.Extensions;
+using IXRIRIX.Common.Graphics.Primitives;
+using IXRIRIX.Common.Misc;
+using IXRIRIX.Common.Presentation;
+using IXRIRIX.Common.Windows.Controls;
+using IXRIRIX.Common.Windows.Extensions;
+using IXRIRIX.Domain.Models;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Fragments;
 using IXRIRIX.Presentation.Fragments.Configuration;
@@ -21,7 +21,7 @@ using IXRIRIX.Presentation.Misc;
 using IXRIRIX.Presentation.ViewModels;
 using IXRIRIX.Presentation.Windows.Controls;
 using IXRIRIX.Presentation.Windows.Views;
-using UC.Common.Windows.Utils;
+using IXRIRIX.Common.Windows.Utils;
 
 namespace IXRIRIX.Presentation.Windows.Fragments
 {
@@ -90,7 +90,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             // Only the first connected call counts. The tiles are rebuilt only when that call's Id
             // changes, so a change in the same call's Can* flags alone does not refresh the
             // buttons here.
-            var connectedCall = Calls?.ToEnumerableWithNullCheck().FirstOrDefault(f => f.CallState == CallState.Connected);
+            var connectedCall = Calls?.ToEnumerableWithNullCheck().FirstOrDefault(f => f.CallState == CallState.CallConnected);
             var callId = connectedCall?.Id;
             var currentCallId = _connectedCall?.Id;
             if (callId != currentCallId)

@@ -27,7 +27,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     [BrandableField("BackColor", "PreviewWindowDurationBackColor", nameof(durationLabel))]
     [BrandableField("ForeColor", "PreviewWindowDurationForeColor", nameof(durationLabel))]
     [BrandableProperty(nameof(ShowEndpoint), "PreviewWindowShowEndpointBoolean")]
-    public class CallPreviewControlFragment2 : BaseControl, ICrmAddinActionFragment, IHookStateThumbnailImageProfileProvider
+    public class CallPreviewControlFragment2 : BaseControl, ICrmAddinActionFragment, IHookStateThumbnailImageProfileProvider, ICallPreviewFragment
     {
         #region Fields ////////////////////////////////////////////////////////
 
@@ -50,15 +50,15 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         }
 
         [Browsable(false)]
-        [Branding.Brandable("GeneralDirectionIncomingImage")]
+        [Brandable("GeneralDirectionIncomingImage")]
         public Image IncomingImage { get; set; }
 
         [Browsable(false)]
-        [Branding.Brandable("GeneralDirectionOutgoingImage")]
+        [Brandable("GeneralDirectionOutgoingImage")]
         public Image OutgoingImage { get; set; }
 
         [Browsable(false)]
-        [Branding.Brandable("GeneralFont")]
+        [Brandable("GeneralFont")]
         public override Font Font
         {
             get => base.Font;

@@ -23,7 +23,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     using Common.Windows.Utils;
     using Controls;
     using Domain.Models;
-    using EventArgs;
+    using Presentation.EventArgs;
     using Misc;
     using Presentation.Fragments;
     using ViewModels;

@@ -14,6 +14,8 @@ using IXRIRIX.Presentation.Windows.Controls;
 
 namespace IXRIRIX.Presentation.Windows.Fragments
 {
+	using EventArgs = System.EventArgs;
+
 	/// <summary>
 	/// The names listed in these attributes must match the field names below; renaming a field
 	/// without updating its attribute drops its branding.
@@ -70,7 +72,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 		private void tableLayoutPanel2_CellPaint(object sender, TableLayoutCellPaintEventArgs e)
 		{
 
-			var _groupPosition = this.tableLayoutPanel1.GetCellPosition(this.searchControl1);
+			var _groupPosition = this.tableLayoutPanel2.GetCellPosition(this.searchControl1);
 			if(_groupPosition.Column == e.Column && _groupPosition.Row == e.Row)
 				e.Graphics.FillRectangle(this.searchControl1.SearchBackColor, e.CellBounds);
 		}

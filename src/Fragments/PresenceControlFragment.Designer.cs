@@ -52,7 +52,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             this.emptyLabel.TabIndex = 1;
             this.emptyLabel.Text = "Add favorites to appear here";
             this.emptyLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.nonTranslableControlsComponent1.SetTranslatable(this.emptyLabel, IXRIRIX.Common.Windows.TranslatableState.NotTranslatable);
+            this.nonTranslableControlsComponent1.SetTranslatable(this.emptyLabel, IXRIRIX.Common.Windows.TranslatableState.NonTranslatable);
             this.emptyLabel.Visible = false;
             // 
             // PresenceControlFragment

@@ -6,6 +6,8 @@ using IXRIRIX.Common.Windows.Extensions;
 
 namespace IXRIRIX.Presentation.Windows.Views
 {
+    using EventArgs = System.EventArgs;
+
     [Common.Presentation.ViewBehaviour(Common.ViewCreationMethod.AutoDetect, Restorable = true)]
     [Common.Branding.BrandableProperty("Icon", "AddressBookWindowIconImage")]
     public partial class SearchFormView : HideOnAppBarTranslatableFormView

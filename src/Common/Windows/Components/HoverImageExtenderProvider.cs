@@ -1,0 +1,94 @@
+// Swaps a control's image while the mouse is over it (Label, PictureBox, ButtonBase).
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace IXRIRIX.Common.Windows.Components
+{
+    public class HoverImageExtenderProvider : Component
+    {
+        private class Entry
+        {
+            public Image Hover;
+            public Image Unhover;
+            public bool IsHovered;
+        }
+
+        private readonly Dictionary<Control, Entry> entries = new Dictionary<Control, Entry>();
+
+        public void SetHoverImage(Control control, Image image)
+        {
+            var entry = this.GetEntry(control);
+            entry.Hover = image;
+            if (entry.IsHovered && image != null)
+            {
+                SetImage(control, image);
+            }
+        }
+
+        public void SetUnhoverImage(Control control, Image image)
+        {
+            var entry = this.GetEntry(control);
+            entry.Unhover = image;
+            if (!entry.IsHovered)
+            {
+                SetImage(control, image);
+            }
+        }
+
+        private Entry GetEntry(Control control)
+        {
+            if (!this.entries.TryGetValue(control, out var entry))
+            {
+                // Until an unhover image is given, leaving restores the image the control had.
+                entry = new Entry { Unhover = GetImage(control) };
+                this.entries.Add(control, entry);
+                control.MouseEnter += this.Control_MouseEnter;
+                control.MouseLeave += this.Control_MouseLeave;
+                control.Disposed += (s, e) => this.entries.Remove(control);
+            }
+            return entry;
+        }
+
+        private void Control_MouseEnter(object sender, System.EventArgs e)
+        {
+            var control = (Control)sender;
+            var entry = this.entries[control];
+            entry.IsHovered = true;
+            if (entry.Hover != null)
+            {
+                SetImage(control, entry.Hover);
+            }
+        }
+
+        private void Control_MouseLeave(object sender, System.EventArgs e)
+        {
+            var control = (Control)sender;
+            var entry = this.entries[control];
+            entry.IsHovered = false;
+            SetImage(control, entry.Unhover);
+        }
+
+        private static Image GetImage(Control control)
+        {
+            switch (control)
+            {
+                case Label label: return label.Image;
+                case PictureBox pictureBox: return pictureBox.Image;
+                case ButtonBase button: return button.Image;
+                default: return null;
+            }
+        }
+
+        private static void SetImage(Control control, Image image)
+        {
+            switch (control)
+            {
+                case Label label: label.Image = image; break;
+                case PictureBox pictureBox: pictureBox.Image = image; break;
+                case ButtonBase button: button.Image = image; break;
+            }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using IXRIRIX.Common;
+using IXRIRIX.Common.Windows.Controls;
+using IXRIRIX.Presentation.Misc;
+using IXRIRIX.Presentation.ViewModels;
+using IXRIRIX.Presentation.Windows.Controls;
+using IXRIRIX.Presentation.Windows.Fragments;
+using IXRIRIX.Presentation.Windows.Views;
+using Xunit;
+using static Program.Tests.Support;
+
+namespace Program.Tests
+{
+    public class PresenceTests
+    {
+        private static PresenceControlFragment List(MainFormView view) => Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl"), "presenceControl21");
+
+        private static PresenceItemControl Tile(PresenceControlFragment list, string name)
+            => Field<TileControl>(list, "tileControl1").HostedControls.OfType<PresenceItemControl>().Single(c => ((PeerHubModelViewModel)c.Tag).Line1 == name);
+
+        [Fact]
+        public void SearchFiltersTheListAndTheFavouriteButtonTogglesAColleague()
+        {
+            var presenter = Presenter();
+            using (var view = Shown(new MainFormView(presenter)))
+            {
+                var list = List(view);
+                Assert.Equal(12, list.Peers.Count);
+
+                list.SearchText = "mia";
+                Assert.Equal(new[] { "Mia Green" }, list.Peers.Select(p => p.Line1));
+
+                Pump();
+                var tile = Tile(list, "Mia Green");
+                Click(Field<Label>(tile, "favouritesLabel"));
+
+                Assert.True(presenter.Server.Peers.Single(p => p.Name == "Mia Green").IsFavourite);
+                Assert.Equal("Remove from favorites", Field<ToolTip>(tile, "toolTip").GetToolTip(Field<Label>(tile, "favouritesLabel")));
+            }
+        }
+
+        [Fact]
+        public void ColleaguesAreGroupedSortedAndACollapsedGroupStaysCollapsedAcrossARegroup()
+        {
+            using (var view = Shown(new MainFormView(Presenter())))
+            {
+                var list = List(view);
+                string[] Groups() => Field<GroupState<PeerHubModelViewModel>[]>(list, "_groupedViewModels").Select(g => g.Title).ToArray();
+                Assert.Equal(new[] { "Development", "Sales", "Support" }, Groups());
+                Assert.Equal(new[] { "Emma Clarke", "Liam Walker", "Noah Lewis", "Olivia Harris" }, list.Peers.Where(p => p.GroupName == "Sales").Select(p => p.Line1));
+
+                var header = Field<TileControl>(list, "tileControl1").HostedControls.OfType<PresenceGroupHeaderControl>().Single(h => h.Text == "Sales");
+                Raise(header, "IconClicked");
+                Assert.Contains("Sales", list.CollapsedGroups);
+
+                list.SortBy = PresenceSortBy.Telephone;
+                Assert.Equal(new[] { "Olivia Harris", "Liam Walker", "Emma Clarke", "Noah Lewis" }, list.Peers.Where(p => p.GroupName == "Sales").Select(p => p.Line1));
+                Assert.False(Field<GroupState<PeerHubModelViewModel>[]>(list, "_groupedViewModels").Single(g => g.Title == "Sales").IsExpanded);
+
+                // A search shows every group expanded without forgetting the collapsed one.
+                list.SearchText = "a";
+                Assert.True(Field<GroupState<PeerHubModelViewModel>[]>(list, "_groupedViewModels").Single(g => g.Title == "Sales").IsExpanded);
+                list.SearchText = null;
+                Assert.False(Field<GroupState<PeerHubModelViewModel>[]>(list, "_groupedViewModels").Single(g => g.Title == "Sales").IsExpanded);
+
+                list.GroupBy = PresenceGroupBy.Status;
+                Assert.Contains("Available", Groups());
+            }
+        }
+
+        [Fact]
+        public void TheEmptyTextTellsWhetherASearchFoundNothingOrNoFavouritesAreThere()
+        {
+            using (var view = Shown(new MainFormView(Presenter())))
+            {
+                var list = List(view);
+                var empty = Field<Label>(list, "emptyLabel");
+                Assert.False(empty.Visible);
+
+                list.SearchText = "nobody";
+                Assert.True(empty.Visible);
+                Assert.Equal("No matching results found", empty.Text);
+
+                list.Peers = new IXRIRIX.Common.Misc.ObservableCollectionEx<PeerHubModelViewModel>();
+                list.SearchText = null;
+                list.IsLargeMode = true;
+                Assert.Equal("Search and add favorites to appear here", empty.Text);
+            }
+        }
+
+        [Fact]
+        public void TheStatusBannerFollowsTheWriteReadyCapability()
+        {
+            using (var view = Shown(new MainFormView(Presenter())))
+            {
+                var compound = Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl");
+                var banner = Field<Label>(compound, "infoLabel");
+                Assert.True(banner.Visible);
+
+                compound.HandleCapReady(AppCap.UC_AppCap_DataFabric_FabricChannelWriteReady, true);
+                Assert.False(banner.Visible);
+
+                compound.ApplyCaps(new HashSet<AppCap> { AppCap.CallbackEmail });
+                Assert.False(banner.Visible);
+                compound.HandleCapReady(AppCap.UC_AppCap_DataFabric_FabricChannelWriteReady, false);
+                Assert.False(banner.Visible);
+            }
+        }
+    }
+}

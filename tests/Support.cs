@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IXRIRIX.Presentation;
+using IXRIRIX.StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Program.Tests
+{
+    /// <summary>Starts the program's parts on the sample data and reaches into its windows.</summary>
+    internal static class Support
+    {
+        public static ViewPresenter Presenter() => new ViewPresenter(StandInServer.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.xml")));
+
+        /// <summary>A private field of the object or of a base class.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                {
+                    return (T)field.GetValue(target);
+                }
+            }
+
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>Raises the object's event as the object itself would.</summary>
+        public static void Raise(object target, string eventName) => Field<EventHandler>(target, eventName)?.Invoke(target, EventArgs.Empty);
+
+        public static void Click(Control control) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+        /// <summary>Shows the form and lets it lay out.</summary>
+        public static T Shown<T>(T form) where T : Form
+        {
+            form.Show();
+            Pump();
+            return form;
+        }
+
+        public static void Pump()
+        {
+            for (var i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>Whether the button shows once the item's roll-over panel is shown, as on hover.</summary>
+        public static bool ShowsOnHover(Control item, string button)
+        {
+            ((IXRIRIX.Presentation.Windows.Controls.RollingPanelUserControl)item).RollOverPanel.Visible = true;
+            return Field<Control>(item, button).Visible;
+        }
+    }
+}
