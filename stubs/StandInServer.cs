@@ -73,7 +73,6 @@ namespace IXRIRIX.StandIn
                     Title = Attr(e, "title"),
                     Company = Attr(e, "company"),
                     AkaName = Attr(e, "akaName"),
-                    AkaCompany = Attr(e, "akaCompany"),
                     Location = Attr(e, "location"),
                 };
                 c.Notes.AddRange(e.Elements("note").Select(n => n.Value));

@@ -93,7 +93,6 @@ namespace IXRIRIX.Domain.Models
         public string Title { get; set; }
         public string Company { get; set; }
         public string AkaName { get; set; }
-        public string AkaCompany { get; set; }
         public string Location { get; set; }
         public List<string> Notes { get; } = new List<string>();
         public List<ColoredTextModel> RecordTypes { get; } = new List<ColoredTextModel>();
