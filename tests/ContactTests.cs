@@ -1,0 +1,149 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IXRIRIX.Common.CrmAddin;
+using IXRIRIX.Common.Presentation;
+using IXRIRIX.Common.Windows.Controls;
+using IXRIRIX.Presentation;
+using IXRIRIX.Presentation.Misc;
+using IXRIRIX.Presentation.ViewModels;
+using IXRIRIX.Presentation.Windows.Controls;
+using IXRIRIX.Presentation.Windows.Fragments;
+using IXRIRIX.Presentation.Windows.Views;
+using Xunit;
+using static Program.Tests.Support;
+
+namespace Program.Tests
+{
+    public class ContactTests
+    {
+        /// <summary>Opens the contact window of a past call from the history row's contact button.</summary>
+        private static ContactFormView OpenFromHistory(ViewPresenter presenter, string callId)
+        {
+            using (var main = Shown(new MainFormView(presenter)))
+            {
+                var row = Field<TileControl>(Field<CallHistoryControlFragment>(main, "callHistoryControl"), "tileControl1").HostedControls.OfType<CallHistoryItemControl>().First(c => ((CallHistoryViewModel)c.Tag).Model.Id == callId);
+                Raise(row, "Contact");
+            }
+
+            var view = Application.OpenForms.OfType<ContactFormView>().Last();
+            Pump();
+            return view;
+        }
+
+        private static ContactPreviewControlFragment Card(Form view) => Field<ContactPreviewControlFragment>(view, "contactPreviewControl");
+
+        private static string Text(Control card, string label) => Field<Label>(card, label).Text;
+
+        private static string[] ActionIds(ContactPreviewControlFragment card)
+            => Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls.Cast<Control>().Select(c => ((CrmAddinActionViewModel)c.Tag).Id).ToArray();
+
+        [Fact]
+        public void TheCardShowsTheContactsDataAndItsFieldsActions()
+        {
+            var presenter = Presenter();
+            using (var view = OpenFromHistory(presenter, "h2"))
+            {
+                var card = Card(view);
+                Assert.Equal("Alice Smith", Text(card, "nameLabel"));
+                Assert.Equal("Ali Smith", Text(card, "akaContactNameLabel"));
+                Assert.Equal("Purchasing / Purchasing manager", Text(card, "dptLabel"));
+                Assert.Equal("Contoso Ltd", Text(card, "akaCompanyLabel"));
+                Assert.Equal("+44 20 7946 0101 | London, UK", Text(card, "telLabel"));
+                Assert.Equal("Prefers calls in the morning.\n----\nKey contact for the annual supply contract.", Field<TextBoxEx>(card, "notesTextBox").Text.Replace("\r", string.Empty));
+                Assert.Equal(new[] { "CON", "KEY", "Customer", "Decision maker" }, Field<VirtualFlowLayoutPanel>(card, "typesFlowLayoutPanel").Controls.Cast<Control>().Select(c => c.Text));
+                Assert.Equal(new[] { "#showContact", "#createTask", "#logCall" }, ActionIds(card));
+
+                var fields = Field<TileControl>(card, "_allFieldsControl").HostedControls.OfType<ContactFieldItemControl>().ToArray();
+                Assert.Equal(new[] { FieldWellKnownName.CallTo, FieldWellKnownName.Email, FieldWellKnownName.Web, FieldWellKnownName.Other, FieldWellKnownName.Notes }, fields.Select(f => ((ContactFieldViewModel)f.Tag).WellKnownName).ToArray());
+
+                Raise(fields[0], "ActionClicked");
+                Assert.Contains(presenter.Server.Calls, c => c.RemoteNumber == "+44 20 7946 0101" && c.Direction == IXRIRIX.Common.CallDirection.Outgoing);
+            }
+        }
+
+        [Fact]
+        public void TheAkaLinesFollowTheBrandAndShowContactFollowsItsSwitch()
+        {
+            using (var view = OpenFromHistory(Presenter(), "h2"))
+            {
+                var card = Card(view);
+                typeof(ContactPreviewControlFragment).GetProperty("ShowAka", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(card, false);
+                Assert.False(Field<Label>(card, "akaContactNameLabel").Visible);
+                Assert.False(Field<Label>(card, "akaCompanyLabel").Visible);
+                Assert.Equal("Alice Smith", Text(card, "nameLabel"));
+
+                card.ShowContact = false;
+                Assert.Equal(new[] { "#createTask", "#logCall" }, ActionIds(card));
+            }
+        }
+
+        [Fact]
+        public void TheTimelineGroupsTheCommunicationRecordsNewestFirst()
+        {
+            using (var view = OpenFromHistory(Presenter(), "h2"))
+            {
+                var groups = Field<GroupState<CrmRelatedDataRecordViewModel>[]>(Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl"), "_groupedViewModels");
+                Assert.Equal(new[] { "Calls", "E-mails", "Meetings" }, groups.Select(g => g.Title));
+                Assert.Equal(new[] { "Quote Q-2117 sent", "Price list request" }, groups[1].Select(r => r.Title));
+            }
+        }
+
+        [Fact]
+        public void AddinActionsArePerformedFromTheCardTheTimelineThePreviewAndTheAddressBook()
+        {
+            var presenter = Presenter();
+            using (var view = OpenFromHistory(presenter, "h2"))
+            {
+                var card = Card(view);
+                Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[1]);
+                Assert.Contains("#createTask on Alice Smith", presenter.Server.PerformedActions);
+
+                var item = Field<TileControl>(Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl"), "tileControl1").HostedControls.OfType<TimelineItemControl>().First();
+                Click(Field<VirtualFlowLayoutPanel>(item, "actionsFlowLayoutPanel").Controls[0]);
+                Assert.Contains("#openRecord on Call about the spring order", presenter.Server.PerformedActions);
+
+                var open = Application.OpenForms.OfType<ContactFormView>().Count();
+                Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[0]);
+                Assert.Contains("#showContact on Alice Smith", presenter.Server.PerformedActions);
+                Assert.Equal(open + 1, Application.OpenForms.OfType<ContactFormView>().Count());
+                Application.OpenForms.OfType<ContactFormView>().Last().Close();
+            }
+
+            using (var main = Shown(new MainFormView(presenter)))
+            {
+                Click(Field<VirtualFlowLayoutPanel>(Field<CallPreviewControlFragment2>(main, "callPreviewControl"), "actionsTableLayoutPanel").Controls[2]);
+                Assert.Contains("#logCall on Alice Smith", presenter.Server.PerformedActions);
+            }
+        }
+
+        [Fact]
+        public void AContactWithNoCrmDataShowsTheNumberAloneAndAnEmptyTimeline()
+        {
+            using (var view = OpenFromHistory(Presenter(), "h1"))
+            {
+                Assert.Equal("+44 113 496 0999", Text(Card(view), "telLabel"));
+                Assert.Equal(string.Empty, Text(Card(view), "nameLabel"));
+                Assert.Empty(Field<GroupState<CrmRelatedDataRecordViewModel>[]>(Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl"), "_groupedViewModels"));
+            }
+        }
+
+        [Fact]
+        public void AColleaguesShowUserButtonOpensItsCard()
+        {
+            var presenter = Presenter();
+            using (var main = Shown(new MainFormView(presenter)))
+            {
+                var list = Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(main, "presenceCompoundControl"), "presenceControl21");
+                var mia = Field<TileControl>(list, "tileControl1").HostedControls.OfType<PresenceItemControl>().Single(c => ((PeerHubModelViewModel)c.Tag).Line1 == "Mia Green");
+                Click(Field<Label>(mia, "showuserLabel"));
+            }
+
+            using (var view = Application.OpenForms.OfType<PeerInfoFormView>().Single())
+            {
+                Assert.Equal("Mia Green", Text(Card(view), "nameLabel"));
+                Assert.Equal("2209", Text(Card(view), "telLabel"));
+            }
+        }
+    }
+}
