@@ -27,7 +27,7 @@ namespace Program.Tests
         [Fact]
         public void AQueryListsTheSourcesMatchingRecordsWhoseNumbersPlaceTheCall()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             var view = Shown(new SearchFormView(presenter));
             var row = Search(view, "RECEPTION").Single();
             Assert.Equal("Head office reception", Field<Label>(row, "lblName").Text);
@@ -35,7 +35,7 @@ namespace Program.Tests
 
             var link = Field<VirtualFlowLayoutPanel>(row, "linksFlowLayoutPanel").Controls.OfType<LinkLabel>().First();
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-            Assert.Contains(presenter.Server.Calls, c => c.RemoteNumber == "2000");
+            Assert.Contains(server.Calls, c => c.RemoteNumber == "2000");
 
             Assert.Empty(Search(view, "alice"));
             var fragment = Field<AddressBookSearchControlFragment>(view, "searchHeaderControl");

@@ -37,7 +37,7 @@ namespace Program.Tests
         [Fact]
         public void PresenceTilesOfferWhatTheConnectedCallAllowsAndCarryItOut()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = Shown(new MainFormView(presenter)))
             {
                 AfterCallChange();
@@ -49,14 +49,14 @@ namespace Program.Tests
                 Assert.False(ShowsOnHover(mia, "pickupLabel"));
 
                 Click(Field<Label>(mia, "transLabel"));
-                Assert.Empty(presenter.Server.Calls);
-                Assert.Equal("c100", presenter.Server.History[0].Id);
+                Assert.Empty(server.Calls);
+                Assert.Equal("c100", server.History[0].Id);
 
                 AfterCallChange();
                 mia = Tile(view, "Mia Green");
                 Assert.False(ShowsOnHover(mia, "transLabel"));
                 Click(Field<Label>(mia, "makecallLabel"));
-                var call = presenter.Server.Calls.Single();
+                var call = server.Calls.Single();
                 Assert.Equal("2209", call.RemoteNumber);
                 Assert.Equal(CallState.CallConnected, call.State);
             }
@@ -65,7 +65,7 @@ namespace Program.Tests
         [Fact]
         public void PickupTakesTheCallRingingAtAColleague()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = Shown(new MainFormView(presenter)))
             {
                 AfterCallChange();
@@ -74,8 +74,8 @@ namespace Program.Tests
                 Assert.True(ShowsOnHover(noah, "pickupLabel"));
 
                 Click(Field<Label>(noah, "pickupLabel"));
-                Assert.Contains(presenter.Server.Calls, c => c.Id == "r1" && c.State == CallState.CallConnected && c.Direction == CallDirection.Incoming);
-                Assert.Null(presenter.Server.Peers.Single(p => p.Name == "Noah Lewis").RingingCall);
+                Assert.Contains(server.Calls, c => c.Id == "r1" && c.State == CallState.CallConnected && c.Direction == CallDirection.Incoming);
+                Assert.Null(server.Peers.Single(p => p.Name == "Noah Lewis").RingingCall);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Program.Tests
         [Fact]
         public void ThePreviewShowsTheConnectedCallAndHidesWhenItEnds()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = Shown(new MainFormView(presenter)))
             {
                 var preview = Field<CallPreviewControlFragment2>(view, "callPreviewControl");
@@ -131,7 +131,7 @@ namespace Program.Tests
         [Fact]
         public void HistoryGroupsNewestFirstAndOffersCallBackOnlyWithoutAConnectedCall()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = Shown(new MainFormView(presenter)))
             {
                 var history = Field<CallHistoryControlFragment>(view, "callHistoryControl");
@@ -150,7 +150,7 @@ namespace Program.Tests
                 Assert.False(Row(view, "h1").ShowMakeCall);
 
                 Raise(Row(view, "h2"), "Call");
-                Assert.Equal("+44 20 7946 0101", presenter.Server.Calls.Single().RemoteNumber);
+                Assert.Equal("+44 20 7946 0101", server.Calls.Single().RemoteNumber);
 
                 history.CallHistory.Clear();
                 Assert.True(Field<Label>(history, "label1").Visible);
@@ -161,11 +161,11 @@ namespace Program.Tests
         [Fact]
         public void ARefusedNumberReachesTheHandlerAndChangesNothing()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             Exception refused = null;
             presenter.OnAction(null, FragmentActionEventArgs.MakeCall(" ", null, e => refused = e));
             Assert.Equal("Cannot dial ' '", refused.Message);
-            Assert.Equal("c100", presenter.Server.Calls.Single().Id);
+            Assert.Equal("c100", server.Calls.Single().Id);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Program.Tests
         [Fact]
         public void TheCardShowsTheContactsDataAndItsFieldsActions()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = OpenFromHistory(presenter, "h2"))
             {
                 var card = Card(view);
@@ -58,7 +58,7 @@ namespace Program.Tests
                 Assert.Equal(new[] { FieldWellKnownName.CallTo, FieldWellKnownName.Email, FieldWellKnownName.Web, FieldWellKnownName.Other, FieldWellKnownName.Notes }, fields.Select(f => ((ContactFieldViewModel)f.Tag).WellKnownName).ToArray());
 
                 Raise(fields[0], "ActionClicked");
-                Assert.Contains(presenter.Server.Calls, c => c.RemoteNumber == "+44 20 7946 0101" && c.Direction == IXRIRIX.Common.CallDirection.Outgoing);
+                Assert.Contains(server.Calls, c => c.RemoteNumber == "+44 20 7946 0101" && c.Direction == IXRIRIX.Common.CallDirection.Outgoing);
             }
         }
 
@@ -92,20 +92,20 @@ namespace Program.Tests
         [Fact]
         public void AddinActionsArePerformedFromTheCardTheTimelineThePreviewAndTheAddressBook()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = OpenFromHistory(presenter, "h2"))
             {
                 var card = Card(view);
                 Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[1]);
-                Assert.Contains("#createTask on Alice Smith", presenter.Server.PerformedActions);
+                Assert.Contains("#createTask on Alice Smith", server.PerformedActions);
 
                 var item = Field<TileControl>(Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl"), "tileControl1").HostedControls.OfType<TimelineItemControl>().First();
                 Click(Field<VirtualFlowLayoutPanel>(item, "actionsFlowLayoutPanel").Controls[0]);
-                Assert.Contains("#openRecord on Call about the spring order", presenter.Server.PerformedActions);
+                Assert.Contains("#openRecord on Call about the spring order", server.PerformedActions);
 
                 var open = Application.OpenForms.OfType<ContactFormView>().Count();
                 Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[0]);
-                Assert.Contains("#showContact on Alice Smith", presenter.Server.PerformedActions);
+                Assert.Contains("#showContact on Alice Smith", server.PerformedActions);
                 Assert.Equal(open + 1, Application.OpenForms.OfType<ContactFormView>().Count());
                 Application.OpenForms.OfType<ContactFormView>().Last().Close();
             }
@@ -113,7 +113,7 @@ namespace Program.Tests
             using (var main = Shown(new MainFormView(presenter)))
             {
                 Click(Field<VirtualFlowLayoutPanel>(Field<CallPreviewControlFragment2>(main, "callPreviewControl"), "actionsTableLayoutPanel").Controls[2]);
-                Assert.Contains("#logCall on Alice Smith", presenter.Server.PerformedActions);
+                Assert.Contains("#logCall on Alice Smith", server.PerformedActions);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Program.Tests
         [Fact]
         public void AColleaguesShowUserButtonOpensItsCard()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var main = Shown(new MainFormView(presenter)))
             {
                 var list = Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(main, "presenceCompoundControl"), "presenceControl21");

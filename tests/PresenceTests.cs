@@ -23,7 +23,7 @@ namespace Program.Tests
         [Fact]
         public void SearchFiltersTheListAndTheFavouriteButtonTogglesAColleague()
         {
-            var presenter = Presenter();
+            var presenter = Presenter(out var server);
             using (var view = Shown(new MainFormView(presenter)))
             {
                 var list = List(view);
@@ -36,7 +36,7 @@ namespace Program.Tests
                 var tile = Tile(list, "Mia Green");
                 Click(Field<Label>(tile, "favouritesLabel"));
 
-                Assert.True(presenter.Server.Peers.Single(p => p.Name == "Mia Green").IsFavourite);
+                Assert.True(server.Peers.Single(p => p.Name == "Mia Green").IsFavourite);
                 Assert.Equal("Remove from favorites", Field<ToolTip>(tile, "toolTip").GetToolTip(Field<Label>(tile, "favouritesLabel")));
             }
         }

@@ -14,7 +14,9 @@ namespace Program.Tests
     /// <summary>Starts the program's parts on the sample data and reaches into its windows.</summary>
     internal static class Support
     {
-        public static ViewPresenter Presenter() => new ViewPresenter(StandInServer.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.xml")));
+        public static ViewPresenter Presenter() => Presenter(out _);
+
+        public static ViewPresenter Presenter(out StandInServer server) => new ViewPresenter(server = StandInServer.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.xml")));
 
         /// <summary>A private field of the object or of a base class.</summary>
         public static T Field<T>(object target, string name)

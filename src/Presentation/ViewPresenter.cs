@@ -40,8 +40,6 @@ namespace IXRIRIX.Presentation
             this._state = state;
         }
 
-        public StandInServer Server => this._session.Server;
-
         public object View
         {
             get => this._view;
