@@ -188,7 +188,8 @@ namespace IXRIRIX.StandIn
             }
             else
             {
-                var held = Calls.FirstOrDefault(c => c.State == CallState.OnHold);
+                // The call the consult put on hold is the last one held.
+                var held = Calls.LastOrDefault(c => c.State == CallState.OnHold);
                 if (held != null && SameNumber(connected.RemoteNumber, number))
                     Leave(held);
                 Leave(connected);

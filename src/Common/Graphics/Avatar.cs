@@ -9,7 +9,7 @@ namespace IXRIRIX.Common.Graphics
     {
         public static Image Initials(string name, UcSizeF size)
         {
-            var initials = new string((name ?? string.Empty).Split(' ').Where(w => w.Length > 0 && char.IsLetterOrDigit(w[0])).Take(2).Select(w => char.ToUpperInvariant(w[0])).ToArray());
+            var initials = new string((name ?? string.Empty).Split(' ').Where(w => w.Length > 0 && char.IsLetter(w[0])).Take(2).Select(w => char.ToUpperInvariant(w[0])).ToArray());
             var image = new Bitmap((int)size.Width, (int)size.Height);
             using (var graphics = System.Drawing.Graphics.FromImage(image))
             using (var font = new Font(FontFamily.GenericSansSerif, size.Height / 3, FontStyle.Bold, GraphicsUnit.Pixel))
