@@ -90,6 +90,24 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TimelineGroupsAreOrderedByTheirNewestRecordWhateverTheDataOrder()
+        {
+            var contact = new IXRIRIX.Domain.Models.ContactModel { Id = "c", DialString = "1" };
+            foreach (var (group, daysAgo) in new[] { ("Calls", 10), ("E-mails", 5), ("Calls", 0), ("Notes", 1) })
+            {
+                contact.Related.Add(new IXRIRIX.Domain.Models.RelatedRecordModel { Kind = RelatedDataKind.Communication, Group = group, Title = group + daysAgo, Time = System.DateTime.Now.AddDays(-daysAgo) });
+            }
+
+            contact.Related.Add(new IXRIRIX.Domain.Models.RelatedRecordModel { Kind = RelatedDataKind.Other, Group = "Deals", Title = "Deal", Time = System.DateTime.Now });
+            using (var timeline = new RelatedTimelineControlFragment { Contact = new ContactViewModel(contact) })
+            {
+                var groups = Field<GroupState<CrmRelatedDataRecordViewModel>[]>(timeline, "_groupedViewModels");
+                Assert.Equal(new[] { "Calls", "Notes", "E-mails" }, groups.Select(g => g.Title));
+                Assert.Equal(new[] { "Calls0", "Calls10" }, groups[0].Select(r => r.Title));
+            }
+        }
+
+        [Fact]
         public void AddinActionsArePerformedFromTheCardTheTimelineThePreviewAndTheAddressBook()
         {
             var presenter = Presenter(out var server);

@@ -33,7 +33,23 @@ namespace IXRIRIX.Presentation.Windows.Controls
         {
             // Anchoring would move the panel back to its designer place; it is put right after.
             base.OnLayout(e);
+            FitStretchedChildren();
             PlaceRollOverPanel();
+        }
+
+        /// <summary>
+        /// Mono grows an AutoSize child anchored left and right to its preferred width and keeps
+        /// that overhang on every resize, so its right-hand columns (e.g. a timeline item's time)
+        /// end up out of view; such a child is kept within the control's width instead.
+        /// </summary>
+        private void FitStretchedChildren()
+        {
+            foreach (Control child in Controls)
+            {
+                var stretched = (child.Anchor & (AnchorStyles.Left | AnchorStyles.Right)) == (AnchorStyles.Left | AnchorStyles.Right);
+                if (child != RollOverPanel && child.AutoSize && stretched && child.Right > ClientSize.Width)
+                    child.Width = System.Math.Max(0, ClientSize.Width - child.Left);
+            }
         }
 
         private void PlaceRollOverPanel()

@@ -171,7 +171,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                 {
                     Key = s.Key,
                     Values = s.OrderByDescending(o => o.DateTime),
-                    Date = s.First().DateTime
+                    Date = s.Max(m => m.DateTime)
                 })
                 .OrderByDescending(o => o.Date)
                 .Select(s => new GroupState<CrmRelatedDataRecordViewModel>(s.Values.First().GroupName, s.Key, s.Values))

@@ -36,6 +36,8 @@ namespace IXRIRIX.Common.Branding
                 ["PresenceSearchBackColor"] = Color.White,
                 ["GeneralShowAkaBoolean"] = true,
                 ["PreviewWindowShowEndpointBoolean"] = true,
+                // The contact card's designer marks the notes box lime for the brand to replace.
+                ["PreviewWindowNotesBackColor"] = Color.LightYellow,
             };
 
             // The art is missing: every brand image is a blank placeholder square.
