@@ -7,7 +7,6 @@ namespace IXRIRIX.Presentation.Misc
     {
         public enum DrawBorderMode
         {
-            Never,
             Always,
         }
 

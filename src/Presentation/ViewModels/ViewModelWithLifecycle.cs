@@ -18,8 +18,6 @@ namespace IXRIRIX.Presentation.ViewModels
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public bool IsActive => this._owners.Count > 0;
-
         public void Activate(IOwner owner) => this._owners.Add(owner);
 
         public void Deactivate(IOwner owner) => this._owners.Remove(owner);
