@@ -108,6 +108,22 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ATimelineRecordsTooltipDropsBlankLinesAndIsCapped()
+        {
+            AssertTooltip("a\r\n\r\n  \n b\rc", "a\n b\nc");
+            AssertTooltip(new string('x', 1030), new string('x', 1024) + "...");
+        }
+
+        private static void AssertTooltip(string description, string tooltip)
+        {
+            using (var item = new TimelineItemControl())
+            {
+                item.ViewModel = new CrmRelatedDataRecordViewModel(new IXRIRIX.Domain.Models.RelatedRecordModel { Group = "Calls", Title = "t", Description = description, Time = System.DateTime.Now });
+                Assert.Equal(tooltip, Field<ToolTip>(item, "toolTip1").GetToolTip(Field<Label>(item, "lblName")));
+            }
+        }
+
+        [Fact]
         public void AddinActionsArePerformedFromTheCardTheTimelineThePreviewAndTheAddressBook()
         {
             var presenter = Presenter(out var server);
