@@ -18,15 +18,6 @@ namespace Program.Tests
 {
     public class CallTests
     {
-        private static PresenceItemControl Tile(MainFormView view, string name)
-        {
-            var list = Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl"), "presenceControl21");
-            return Field<TileControl>(list, "tileControl1").HostedControls.OfType<PresenceItemControl>().Single(c => ((PeerHubModelViewModel)c.Tag).Line1 == name);
-        }
-
-        private static CallHistoryItemControl Row(MainFormView view, string callId)
-            => Field<TileControl>(Field<CallHistoryControlFragment>(view, "callHistoryControl"), "tileControl1").HostedControls.OfType<CallHistoryItemControl>().First(c => ((CallHistoryViewModel)c.Tag).Model.Id == callId);
-
         /// <summary>The lists learn of a changed call after the scheduler's half second.</summary>
         private static void AfterCallChange()
         {
@@ -139,17 +130,17 @@ namespace Program.Tests
                 Assert.Equal(new[] { "Today", "Yesterday", "Older" }, groups.Select(g => g.Title));
                 Assert.All(groups, g => Assert.Equal(g.OrderByDescending(c => c.DateTime), g));
 
-                var alice = Row(view, "h2");
+                var alice = HistoryRow(view, "h2");
                 Assert.False(alice.ShowMakeCall);
                 Assert.True(alice.ShowTransfer);
 
                 presenter.OnAction(null, FragmentActionEventArgs.Transfer("2209", false));
                 Assert.Equal("c100", history.CallHistory[0].Model.Id);
-                Assert.True(Row(view, "h2").ShowMakeCall);
-                Assert.False(Row(view, "h2").ShowTransfer);
-                Assert.False(Row(view, "h1").ShowMakeCall);
+                Assert.True(HistoryRow(view, "h2").ShowMakeCall);
+                Assert.False(HistoryRow(view, "h2").ShowTransfer);
+                Assert.False(HistoryRow(view, "h1").ShowMakeCall);
 
-                Raise(Row(view, "h2"), "Call");
+                Raise(HistoryRow(view, "h2"), "Call");
                 Assert.Equal("+44 20 7946 0101", server.Calls.Single().RemoteNumber);
 
                 history.CallHistory.Clear();

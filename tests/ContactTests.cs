@@ -22,8 +22,7 @@ namespace Program.Tests
         {
             using (var main = Shown(new MainFormView(presenter)))
             {
-                var row = Field<TileControl>(Field<CallHistoryControlFragment>(main, "callHistoryControl"), "tileControl1").HostedControls.OfType<CallHistoryItemControl>().First(c => ((CallHistoryViewModel)c.Tag).Model.Id == callId);
-                Raise(row, "Contact");
+                Raise(HistoryRow(main, callId), "Contact");
             }
 
             var view = Application.OpenForms.OfType<ContactFormView>().Last();
@@ -168,9 +167,7 @@ namespace Program.Tests
             var presenter = Presenter(out var server);
             using (var main = Shown(new MainFormView(presenter)))
             {
-                var list = Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(main, "presenceCompoundControl"), "presenceControl21");
-                var mia = Field<TileControl>(list, "tileControl1").HostedControls.OfType<PresenceItemControl>().Single(c => ((PeerHubModelViewModel)c.Tag).Line1 == "Mia Green");
-                Click(Field<Label>(mia, "showuserLabel"));
+                Click(Field<Label>(Tile(main, "Mia Green"), "showuserLabel"));
             }
 
             using (var view = Application.OpenForms.OfType<PeerInfoFormView>().Single())

@@ -15,25 +15,20 @@ namespace Program.Tests
 {
     public class PresenceTests
     {
-        private static PresenceControlFragment List(MainFormView view) => Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl"), "presenceControl21");
-
-        private static PresenceItemControl Tile(PresenceControlFragment list, string name)
-            => Field<TileControl>(list, "tileControl1").HostedControls.OfType<PresenceItemControl>().Single(c => ((PeerHubModelViewModel)c.Tag).Line1 == name);
-
         [Fact]
         public void SearchFiltersTheListAndTheFavouriteButtonTogglesAColleague()
         {
             var presenter = Presenter(out var server);
             using (var view = Shown(new MainFormView(presenter)))
             {
-                var list = List(view);
+                var list = PresenceList(view);
                 Assert.Equal(12, list.Peers.Count);
 
                 list.SearchText = "mia";
                 Assert.Equal(new[] { "Mia Green" }, list.Peers.Select(p => p.Line1));
 
                 Pump();
-                var tile = Tile(list, "Mia Green");
+                var tile = Tile(view, "Mia Green");
                 Click(Field<Label>(tile, "favouritesLabel"));
 
                 Assert.True(server.Peers.Single(p => p.Name == "Mia Green").IsFavourite);
@@ -46,7 +41,7 @@ namespace Program.Tests
         {
             using (var view = Shown(new MainFormView(Presenter())))
             {
-                var list = List(view);
+                var list = PresenceList(view);
                 string[] Groups() => Field<GroupState<PeerHubModelViewModel>[]>(list, "_groupedViewModels").Select(g => g.Title).ToArray();
                 Assert.Equal(new[] { "Development", "Sales", "Support" }, Groups());
                 Assert.Equal(new[] { "Emma Clarke", "Liam Walker", "Noah Lewis", "Olivia Harris" }, list.Peers.Where(p => p.GroupName == "Sales").Select(p => p.Line1));
@@ -75,7 +70,7 @@ namespace Program.Tests
         {
             using (var view = Shown(new MainFormView(Presenter())))
             {
-                var list = List(view);
+                var list = PresenceList(view);
                 var empty = Field<Label>(list, "emptyLabel");
                 Assert.False(empty.Visible);
 

@@ -3,7 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using IXRIRIX.Common.Windows.Controls;
 using IXRIRIX.Presentation;
+using IXRIRIX.Presentation.ViewModels;
+using IXRIRIX.Presentation.Windows.Controls;
+using IXRIRIX.Presentation.Windows.Fragments;
+using IXRIRIX.Presentation.Windows.Views;
 using IXRIRIX.StandIn;
 using Xunit;
 
@@ -32,6 +37,16 @@ namespace Program.Tests
 
             throw new MissingFieldException(target.GetType().Name, name);
         }
+
+        public static PresenceControlFragment PresenceList(MainFormView view) => Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl"), "presenceControl21");
+
+        /// <summary>The presence list's tile that shows the colleague now.</summary>
+        public static PresenceItemControl Tile(MainFormView view, string name)
+            => Field<TileControl>(PresenceList(view), "tileControl1").HostedControls.OfType<PresenceItemControl>().Single(c => ((PeerHubModelViewModel)c.Tag).Line1 == name);
+
+        /// <summary>The call history's row that shows the past call now.</summary>
+        public static CallHistoryItemControl HistoryRow(MainFormView view, string callId)
+            => Field<TileControl>(Field<CallHistoryControlFragment>(view, "callHistoryControl"), "tileControl1").HostedControls.OfType<CallHistoryItemControl>().First(c => ((CallHistoryViewModel)c.Tag).Model.Id == callId);
 
         /// <summary>Raises the object's event as the object itself would.</summary>
         public static void Raise(object target, string eventName) => Field<EventHandler>(target, eventName)?.Invoke(target, EventArgs.Empty);
