@@ -51,7 +51,7 @@ namespace Program.Tests
                 Assert.Equal("+44 20 7946 0101 | London, UK", Text(card, "telLabel"));
                 Assert.Equal("Prefers calls in the morning.\n----\nKey contact for the annual supply contract.", Field<TextBoxEx>(card, "notesTextBox").Text.Replace("\r", string.Empty));
                 Assert.Equal(new[] { "CON", "KEY", "Customer", "Decision maker" }, Field<VirtualFlowLayoutPanel>(card, "typesFlowLayoutPanel").Controls.Cast<Control>().Select(c => c.Text));
-                Assert.Equal(new[] { "#showContact", "#createTask", "#logCall" }, ActionIds(card));
+                Assert.Equal(new[] { "#createTask", "#logCall" }, ActionIds(card));
 
                 var fields = Field<TileControl>(card, "_allFieldsControl").HostedControls.OfType<ContactFieldItemControl>().ToArray();
                 Assert.Equal(new[] { FieldWellKnownName.CallTo, FieldWellKnownName.Email, FieldWellKnownName.Web, FieldWellKnownName.Other, FieldWellKnownName.Notes }, fields.Select(f => ((ContactFieldViewModel)f.Tag).WellKnownName).ToArray());
@@ -72,8 +72,8 @@ namespace Program.Tests
                 Assert.False(Field<Label>(card, "akaCompanyLabel").Visible);
                 Assert.Equal("Alice Smith", Text(card, "nameLabel"));
 
-                card.ShowContact = false;
-                Assert.Equal(new[] { "#createTask", "#logCall" }, ActionIds(card));
+                card.ShowContact = true;
+                Assert.Equal(new[] { "#showContact", "#createTask", "#logCall" }, ActionIds(card));
             }
         }
 
@@ -129,24 +129,25 @@ namespace Program.Tests
             using (var view = OpenFromHistory(presenter, "h2"))
             {
                 var card = Card(view);
-                Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[1]);
+                Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[0]);
                 Assert.Contains("#createTask on Alice Smith", server.PerformedActions);
 
                 var item = Field<TileControl>(Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl"), "tileControl1").HostedControls.OfType<TimelineItemControl>().First();
                 Click(Field<VirtualFlowLayoutPanel>(item, "actionsFlowLayoutPanel").Controls[0]);
                 Assert.Contains("#openRecord on Call about the spring order", server.PerformedActions);
-
-                var open = Application.OpenForms.OfType<ContactFormView>().Count();
-                Click(Field<VirtualFlowLayoutPanel>(card, "actionsFlowLayoutPanel").Controls[0]);
-                Assert.Contains("#showContact on Alice Smith", server.PerformedActions);
-                Assert.Equal(open + 1, Application.OpenForms.OfType<ContactFormView>().Count());
-                Application.OpenForms.OfType<ContactFormView>().Last().Close();
             }
 
             using (var main = Shown(new MainFormView(presenter)))
             {
-                Click(Field<VirtualFlowLayoutPanel>(Field<CallPreviewControlFragment2>(main, "callPreviewControl"), "actionsTableLayoutPanel").Controls[2]);
+                var actions = Field<VirtualFlowLayoutPanel>(Field<CallPreviewControlFragment2>(main, "callPreviewControl"), "actionsTableLayoutPanel").Controls;
+                Click(actions[2]);
                 Assert.Contains("#logCall on Alice Smith", server.PerformedActions);
+
+                var open = Application.OpenForms.OfType<ContactFormView>().Count();
+                Click(actions[0]);
+                Assert.Contains("#showContact on Alice Smith", server.PerformedActions);
+                Assert.Equal(open + 1, Application.OpenForms.OfType<ContactFormView>().Count());
+                Application.OpenForms.OfType<ContactFormView>().Last().Close();
             }
         }
 

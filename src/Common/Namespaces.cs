@@ -1,4 +1,3 @@
-// Namespaces that first-commit files import and that hold no type of their own yet.
 namespace IXRIRIX.Common.Text
 {
 }

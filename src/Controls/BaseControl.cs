@@ -1,4 +1,3 @@
-// Base of the fragments: a BaseControlEx that can be told it was detached from its view.
 namespace IXRIRIX.Presentation.Windows.Controls
 {
     public class BaseControl : BaseControlEx

@@ -1,4 +1,3 @@
-// UserControl base that forwards child clicks, tracks real hover over itself and its children, and swaps hover colors.
 using System.Drawing;
 using System.Windows.Forms;
 

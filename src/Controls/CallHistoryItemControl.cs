@@ -1,4 +1,3 @@
-// One row of the call history: the other party, when and how long, with call and add-in action buttons on hover.
 using System;
 using System.ComponentModel;
 using System.Drawing;

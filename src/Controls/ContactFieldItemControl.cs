@@ -1,4 +1,3 @@
-// One row of a contact's "all fields" list: the field's name and its value, a link when the field has an action.
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,4 +1,3 @@
-// Button-like control that only draws an image, centered, and reports left clicks.
 using System.Drawing;
 using System.Windows.Forms;
 

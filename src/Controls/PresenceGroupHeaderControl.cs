@@ -1,4 +1,3 @@
-// Group header of the tile lists: an open/closed triangle and the group title in bold; a click toggles.
 using System.Drawing;
 using System.Windows.Forms;
 

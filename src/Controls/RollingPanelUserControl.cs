@@ -1,4 +1,3 @@
-// BaseControlEx that shows a roll-over panel at its right edge while the mouse is over it.
 using System.Drawing;
 using System.Windows.Forms;
 

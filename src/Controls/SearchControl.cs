@@ -1,4 +1,3 @@
-// Search box: a watermark text box that reports each query change, a delayed change once typing pauses, and Enter.
 using System.Drawing;
 using System.Windows.Forms;
 using IXRIRIX.Common.Windows.Controls;

@@ -1,4 +1,3 @@
-// Address Book content: the query box and the source choice above the list of matching records.
 using System;
 using System.Linq;
 using System.Windows.Forms;

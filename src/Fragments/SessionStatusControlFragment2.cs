@@ -1,4 +1,3 @@
-// Session status: the signed-in user's name with the number under it.
 using System.Drawing;
 using System.Windows.Forms;
 using IXRIRIX.Common.Branding;

@@ -49,6 +49,7 @@ namespace IXRIRIX.Presentation.Windows.Views
             this.contactPreviewControl.Name = "contactPreviewControl";
             this.contactPreviewControl.ShowActions = true;
             this.contactPreviewControl.ShowAllFields = true;
+            this.contactPreviewControl.ShowContact = false;
             this.contactPreviewControl.ShowNotes = true;
             this.contactPreviewControl.ShowSeparator = true;
             this.contactPreviewControl.TabIndex = 0;

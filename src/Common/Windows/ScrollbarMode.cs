@@ -1,4 +1,3 @@
-// How a scrollable control shows its scrollbar.
 namespace IXRIRIX.Common.Windows
 {
     public enum ScrollbarMode

@@ -1,4 +1,3 @@
-// Whether a control's text goes through translation.
 namespace IXRIRIX.Common.Windows
 {
     public enum TranslatableState

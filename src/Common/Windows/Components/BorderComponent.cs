@@ -1,4 +1,3 @@
-// Paints per-side borders (width and color per side) on controls; sides default to LightGray.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -17,7 +16,7 @@ namespace IXRIRIX.Common.Windows.Components
             public Color Right = Color.LightGray;
         }
 
-        private readonly Dictionary<Control, Border> borders = new Dictionary<Control, Border>();
+        private readonly Dictionary<Control, Border> _borders = new Dictionary<Control, Border>();
 
         public BorderComponent(IContainer container)
         {
@@ -36,13 +35,13 @@ namespace IXRIRIX.Common.Windows.Components
 
         private void Change(Control control, System.Action<Border> change)
         {
-            if (!this.borders.TryGetValue(control, out var border))
+            if (!this._borders.TryGetValue(control, out var border))
             {
                 border = new Border();
-                this.borders.Add(control, border);
+                this._borders.Add(control, border);
                 control.Paint += this.Control_Paint;
                 control.Resize += (s, e) => control.Invalidate();
-                control.Disposed += (s, e) => this.borders.Remove(control);
+                control.Disposed += (s, e) => this._borders.Remove(control);
             }
             change(border);
             control.Invalidate();
@@ -51,7 +50,7 @@ namespace IXRIRIX.Common.Windows.Components
         private void Control_Paint(object sender, PaintEventArgs e)
         {
             var control = (Control)sender;
-            var b = this.borders[control];
+            var b = this._borders[control];
             var w = b.Widths;
             var size = control.ClientSize;
             Fill(e.Graphics, b.Top, 0, 0, size.Width, w.Top);

@@ -1,4 +1,3 @@
-// Closes its owner form when Escape is pressed (the form needs KeyPreview for keys in child controls).
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -6,7 +5,7 @@ namespace IXRIRIX.Common.Windows.Components
 {
     public class CloseOnEscComponent : Component
     {
-        private Form owner;
+        private Form _owner;
 
         public CloseOnEscComponent(IContainer container)
         {
@@ -15,17 +14,17 @@ namespace IXRIRIX.Common.Windows.Components
 
         public Form Owner
         {
-            get => this.owner;
+            get => this._owner;
             set
             {
-                if (this.owner != null)
+                if (this._owner != null)
                 {
-                    this.owner.KeyDown -= this.Owner_KeyDown;
+                    this._owner.KeyDown -= this.Owner_KeyDown;
                 }
-                this.owner = value;
-                if (this.owner != null)
+                this._owner = value;
+                if (this._owner != null)
                 {
-                    this.owner.KeyDown += this.Owner_KeyDown;
+                    this._owner.KeyDown += this.Owner_KeyDown;
                 }
             }
         }
@@ -35,7 +34,7 @@ namespace IXRIRIX.Common.Windows.Components
             if (e.KeyCode == Keys.Escape)
             {
                 e.Handled = true;
-                this.owner.Close();
+                this._owner.Close();
             }
         }
     }

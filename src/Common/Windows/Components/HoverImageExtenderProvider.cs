@@ -1,4 +1,3 @@
-// Swaps a control's image while the mouse is over it (Label, PictureBox, ButtonBase).
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -15,7 +14,7 @@ namespace IXRIRIX.Common.Windows.Components
             public bool IsHovered;
         }
 
-        private readonly Dictionary<Control, Entry> entries = new Dictionary<Control, Entry>();
+        private readonly Dictionary<Control, Entry> _entries = new Dictionary<Control, Entry>();
 
         public void SetHoverImage(Control control, Image image)
         {
@@ -39,14 +38,14 @@ namespace IXRIRIX.Common.Windows.Components
 
         private Entry GetEntry(Control control)
         {
-            if (!this.entries.TryGetValue(control, out var entry))
+            if (!this._entries.TryGetValue(control, out var entry))
             {
                 // Until an unhover image is given, leaving restores the image the control had.
                 entry = new Entry { Unhover = GetImage(control) };
-                this.entries.Add(control, entry);
+                this._entries.Add(control, entry);
                 control.MouseEnter += this.Control_MouseEnter;
                 control.MouseLeave += this.Control_MouseLeave;
-                control.Disposed += (s, e) => this.entries.Remove(control);
+                control.Disposed += (s, e) => this._entries.Remove(control);
             }
             return entry;
         }
@@ -54,7 +53,7 @@ namespace IXRIRIX.Common.Windows.Components
         private void Control_MouseEnter(object sender, System.EventArgs e)
         {
             var control = (Control)sender;
-            var entry = this.entries[control];
+            var entry = this._entries[control];
             entry.IsHovered = true;
             if (entry.Hover != null)
             {
@@ -65,7 +64,7 @@ namespace IXRIRIX.Common.Windows.Components
         private void Control_MouseLeave(object sender, System.EventArgs e)
         {
             var control = (Control)sender;
-            var entry = this.entries[control];
+            var entry = this._entries[control];
             entry.IsHovered = false;
             SetImage(control, entry.Unhover);
         }

@@ -1,4 +1,3 @@
-// Records per control whether its text is translated (there is no catalogue; see DESIGN.md).
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -7,7 +6,7 @@ namespace IXRIRIX.Common.Windows.Components
 {
     public class NonTranslableControlsComponent : Component
     {
-        private readonly Dictionary<Control, TranslatableState> states = new Dictionary<Control, TranslatableState>();
+        private readonly Dictionary<Control, TranslatableState> _states = new Dictionary<Control, TranslatableState>();
 
         public NonTranslableControlsComponent(IContainer container)
         {
@@ -16,7 +15,7 @@ namespace IXRIRIX.Common.Windows.Components
 
         public void SetTranslatable(Control control, TranslatableState state)
         {
-            this.states[control] = state;
+            this._states[control] = state;
         }
     }
 }

@@ -1,4 +1,3 @@
-// Label with a 1-pixel border in BorderColor around it.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -6,14 +5,14 @@ namespace IXRIRIX.Common.Windows.Controls
 {
     public class LabelWithBorder : Label
     {
-        private Color borderColor = Color.Gray;
+        private Color _borderColor = Color.Gray;
 
         public Color BorderColor
         {
-            get => this.borderColor;
+            get => this._borderColor;
             set
             {
-                this.borderColor = value;
+                this._borderColor = value;
                 this.Invalidate();
             }
         }
@@ -21,7 +20,7 @@ namespace IXRIRIX.Common.Windows.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            using (var pen = new Pen(this.borderColor))
+            using (var pen = new Pen(this._borderColor))
             {
                 e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
             }

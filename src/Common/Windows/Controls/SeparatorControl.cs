@@ -1,4 +1,3 @@
-// A 1-pixel horizontal line across the control's width, in ForeColor.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-// TextBox used where the designer names TextBoxEx; nothing is added.
 using System.Windows.Forms;
 
 namespace IXRIRIX.Common.Windows.Controls

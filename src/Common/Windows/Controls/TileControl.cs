@@ -1,4 +1,3 @@
-// A grouped list of tiles in virtual mode: only the headers and items in view are hosted, by pooled controls that are reused.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

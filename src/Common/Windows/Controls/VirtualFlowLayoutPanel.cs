@@ -1,11 +1,10 @@
-// Flow panel that sizes itself to its children and gives every child the same margin.
 using System.Windows.Forms;
 
 namespace IXRIRIX.Common.Windows.Controls
 {
     public class VirtualFlowLayoutPanel : FlowLayoutPanel
     {
-        private Padding? childrenMargin;
+        private Padding? _childrenMargin;
 
         public VirtualFlowLayoutPanel()
         {
@@ -16,10 +15,10 @@ namespace IXRIRIX.Common.Windows.Controls
         // Until it is set, children keep their own margins.
         public Padding ChildrenMargin
         {
-            get => this.childrenMargin ?? Padding.Empty;
+            get => this._childrenMargin ?? Padding.Empty;
             set
             {
-                this.childrenMargin = value;
+                this._childrenMargin = value;
                 foreach (Control control in this.Controls)
                 {
                     control.Margin = value;
@@ -29,9 +28,9 @@ namespace IXRIRIX.Common.Windows.Controls
 
         protected override void OnControlAdded(ControlEventArgs e)
         {
-            if (this.childrenMargin.HasValue)
+            if (this._childrenMargin.HasValue)
             {
-                e.Control.Margin = this.childrenMargin.Value;
+                e.Control.Margin = this._childrenMargin.Value;
             }
             base.OnControlAdded(e);
         }

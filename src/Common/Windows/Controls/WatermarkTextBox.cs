@@ -1,4 +1,3 @@
-// TextBox that shows a watermark (placeholder) while empty and unfocused, and reports Enter.
 using System.Drawing;
 using System.Windows.Forms;
 
