@@ -49,9 +49,7 @@ namespace IXRIRIX.StandIn
                 {
                     var record = new DirectoryRecordModel
                     {
-                        Id = Attr(r, "id"),
                         Name = Attr(r, "name"),
-                        Avatar = string.IsNullOrEmpty(Attr(r, "avatar")) ? null : Attr(r, "avatar"),
                         RecordType = Colored(r.Element("recordType")),
                         ContactType = Colored(r.Element("contactType")),
                     };
@@ -88,7 +86,6 @@ namespace IXRIRIX.StandIn
                 {
                     var record = new RelatedRecordModel
                     {
-                        Id = Attr(r, "id"),
                         Kind = (RelatedDataKind)Enum.Parse(typeof(RelatedDataKind), Attr(r, "kind") ?? "Communication"),
                         Group = Attr(r, "group"),
                         Title = Attr(r, "title"),
@@ -128,7 +125,6 @@ namespace IXRIRIX.StandIn
             {
                 var call = s.CallOf(e, CallState.CallConnected);
                 call.End = call.Start.AddSeconds((double?)e.Attribute("durationSeconds") ?? 0);
-                call.CanTransferBlind = call.CanTransferConsult = call.CanConferenceStart = false;
                 s.History.Add(call);
             }
             s.History.Sort((a, b) => b.Start.CompareTo(a.Start));

@@ -15,8 +15,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
         }
 
         private readonly Timer _leaveTimer = new Timer { Interval = 100 };
-        private System.Windows.Forms.ToolTip _toolTip;
-        private string _toolTipText;
         private Color _unselectedColor = Color.Empty;
         private Color _hoverColor = Color.Empty;
         private bool _isMouseInside;
@@ -34,22 +32,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
         /// </summary>
         public ForwardEvents Forward { get; set; }
 
-        /// <summary>
-        /// Tooltip text for this control; null shows none.
-        /// </summary>
-        public string ToolTip
-        {
-            get => _toolTipText;
-            set
-            {
-                _toolTipText = value;
-                if (_toolTip == null && value == null)
-                    return;
-                if (_toolTip == null)
-                    _toolTip = new System.Windows.Forms.ToolTip();
-                _toolTip.SetToolTip(this, value);
-            }
-        }
+        public string ToolTip { get; set; }
 
         /// <summary>
         /// BackColor while the mouse is not over the control (once this or HoverColor is set).
@@ -102,7 +85,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
             if (disposing)
             {
                 _leaveTimer.Dispose();
-                _toolTip?.Dispose();
                 InnerDispose();
             }
             base.Dispose(disposing);

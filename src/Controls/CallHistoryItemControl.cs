@@ -130,19 +130,15 @@ namespace IXRIRIX.Presentation.Windows.Controls
             {
                 // The control is reused for other rows, so the old contact's actions are unhooked
                 // before switching and can no longer rebuild this row's buttons.
-                if (_viewModel?.Contact != null)
+                if (_viewModel != null)
                 {
                     _viewModel.Contact.Actions.CollectionChanged -= ActionsOnCollectionChanged;
                     _viewModel.Contact.Actions.ItemPropertyChanged -= ActionsOnItemPropertyChanged;
                 }
                 _viewModel = value;
-                if (_viewModel?.Contact != null)
-                {
-                    _viewModel.Contact.Actions.CollectionChanged += ActionsOnCollectionChanged;
-                    _viewModel.Contact.Actions.ItemPropertyChanged += ActionsOnItemPropertyChanged;
-                }
+                _viewModel.Contact.Actions.CollectionChanged += ActionsOnCollectionChanged;
+                _viewModel.Contact.Actions.ItemPropertyChanged += ActionsOnItemPropertyChanged;
 
-                // Runs even when the value is null, which clears the texts, images and actions.
                 UpdateAll();
                 PopulateActions();
             }
@@ -191,20 +187,18 @@ namespace IXRIRIX.Presentation.Windows.Controls
         private void UpdateAll()
         {
             var vm = ViewModel;
-            lblName.Text = vm?.DisplayName;
+            lblName.Text = vm.DisplayName;
             // Second line: number, start and duration, leaving out the empty ones.
-            lblDetails.Text = vm == null
-                ? null
-                : string.Join("   ", new[] { vm.Contact?.Number, vm.DateTime.ToString("g"), vm.TranslatedDuration }.WhereIsNotNullOrEmpty());
-            avatarPictureBox.Image = vm?.Contact?.ThumbnailWithHookState?.ToImage();
-            dirPictureBox.Image = vm == null ? null : vm.Direction == CallDirection.Incoming ? IncomingImage : OutgoingImage;
+            lblDetails.Text = string.Join("   ", new[] { vm.Contact.Number, vm.DateTime.ToString("g"), vm.TranslatedDuration }.WhereIsNotNullOrEmpty());
+            avatarPictureBox.Image = vm.Contact.ThumbnailWithHookState?.ToImage();
+            dirPictureBox.Image = vm.Direction == CallDirection.Incoming ? IncomingImage : OutgoingImage;
         }
 
         private void PopulateActions()
         {
             // Any change to the contact's action list or to an action's property rebuilds all
             // buttons; each click raises ActionClicked with this control as sender.
-            PopulationUtils.PopulateVPanelWithCrmActions(actionsFlowLayoutPanel, ViewModel?.Contact?.Actions,
+            PopulationUtils.PopulateVPanelWithCrmActions(actionsFlowLayoutPanel, ViewModel.Contact.Actions,
                 new Size(24, 24),
                 args => ActionClicked.Raise(this, args), hoverImageComponent1, toolTip);
         }
@@ -406,7 +400,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.callLabel.Name = "callLabel";
             this.callLabel.Size = new Size(24, 24);
             this.callLabel.TabIndex = 0;
-            this.toolTip.SetToolTip(this.callLabel, "Call back");
             this.callLabel.Click += new System.EventHandler(this.callLabel_Click);
             //
             // consLabel
@@ -419,7 +412,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.consLabel.Name = "consLabel";
             this.consLabel.Size = new Size(24, 24);
             this.consLabel.TabIndex = 1;
-            this.toolTip.SetToolTip(this.consLabel, "Consult");
             this.consLabel.Visible = false;
             this.consLabel.Click += new System.EventHandler(this.consLabel_Click);
             //
@@ -433,7 +425,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.transLabel.Name = "transLabel";
             this.transLabel.Size = new Size(24, 24);
             this.transLabel.TabIndex = 2;
-            this.toolTip.SetToolTip(this.transLabel, "Transfer");
             this.transLabel.Visible = false;
             this.transLabel.Click += new System.EventHandler(this.transLabel_Click);
             //
@@ -447,7 +438,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.confStartLabel.Name = "confStartLabel";
             this.confStartLabel.Size = new Size(24, 24);
             this.confStartLabel.TabIndex = 3;
-            this.toolTip.SetToolTip(this.confStartLabel, "Conference");
             this.confStartLabel.Visible = false;
             this.confStartLabel.Click += new System.EventHandler(this.confStartLabel_Click);
             //
@@ -461,7 +451,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.contactLabel.Name = "contactLabel";
             this.contactLabel.Size = new Size(24, 24);
             this.contactLabel.TabIndex = 4;
-            this.toolTip.SetToolTip(this.contactLabel, "Show contact");
             this.contactLabel.Click += new System.EventHandler(this.contactLabel_Click);
             //
             // actionsFlowLayoutPanel

@@ -58,23 +58,22 @@ namespace IXRIRIX.Presentation.Windows.Controls
         private void UpdateAll()
         {
             var vm = ViewModel;
-            lblCaption.Text = vm == null ? null : (string)(TranslatedString)vm.WellKnownName.ToString();
-            lblValue.Text = vm?.Value;
-            linkValue.Text = vm?.Value;
+            lblCaption.Text = (string)(TranslatedString)vm.WellKnownName.ToString();
+            lblValue.Text = vm.Value;
+            linkValue.Text = vm.Value;
 
             // Only these fields have an action: mail, browser or call. The others show plain text.
             // The link and the plain label are docked over each other in valuePanel, so the
             // visible one fills the value cell.
-            var hasAction = vm != null
-                && (vm.WellKnownName == FieldWellKnownName.Email
-                    || vm.WellKnownName == FieldWellKnownName.Web
-                    || vm.WellKnownName == FieldWellKnownName.CallTo);
+            var hasAction = vm.WellKnownName == FieldWellKnownName.Email
+                || vm.WellKnownName == FieldWellKnownName.Web
+                || vm.WellKnownName == FieldWellKnownName.CallTo;
             linkValue.Visible = hasAction;
             lblValue.Visible = !hasAction;
 
             // The value is cut to one line, so the tooltip gives the whole of it.
-            toolTip.SetToolTip(lblValue, vm?.Value);
-            toolTip.SetToolTip(linkValue, vm?.Value);
+            toolTip.SetToolTip(lblValue, vm.Value);
+            toolTip.SetToolTip(linkValue, vm.Value);
         }
 
         private void linkValue_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -29,8 +29,6 @@ namespace IXRIRIX.Presentation.Windows.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (_image == null)
-                return;
             var scale = System.Math.Min(1f, System.Math.Min((float)Width / _image.Width, (float)Height / _image.Height));
             int w = (int)(_image.Width * scale), h = (int)(_image.Height * scale);
             e.Graphics.DrawImage(_image, (Width - w) / 2, (Height - h) / 2, w, h);

@@ -30,7 +30,6 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         // Set while the code itself changes the combo, so only the user's choice is reported.
         private bool _updatingSources;
 
-        private System.ComponentModel.IContainer components = null;
         private TableLayoutPanel tableLayoutPanel1;
         private TableLayoutPanel headerTableLayoutPanel;
         private SearchControl searchControl;
@@ -209,15 +208,6 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             {
                 this.SearchParametersChanged.Raise(this);
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (this.components != null))
-            {
-                this.components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -21,13 +21,7 @@ namespace IXRIRIX.Common.Graphics.Primitives
     {
         public UcPointF(float x, float y)
         {
-            this.X = x;
-            this.Y = y;
         }
-
-        public float X { get; }
-
-        public float Y { get; }
     }
 
     public struct UcColor

@@ -27,17 +27,6 @@ namespace IXRIRIX.Common.Misc
 
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
-            if (e.Action == NotifyCollectionChangedAction.Reset)
-            {
-                // Clear reports no old items, so every item is unhooked and the current ones
-                // hooked again.
-                foreach (var item in this)
-                {
-                    item.PropertyChanged -= this.OnItemPropertyChanged;
-                    item.PropertyChanged += this.OnItemPropertyChanged;
-                }
-            }
-
             foreach (T item in e.OldItems ?? new T[0])
             {
                 item.PropertyChanged -= this.OnItemPropertyChanged;

@@ -6,7 +6,7 @@ namespace IXRIRIX.Common.Misc
 {
     /// <summary>
     /// Runs actions once after a delay, on the synchronization context of the thread that
-    /// created the scheduler when it has one.
+    /// created the scheduler.
     /// </summary>
     public class Scheduler : IDisposable
     {
@@ -37,14 +37,7 @@ namespace IXRIRIX.Common.Misc
                         timer.Dispose();
                     }
 
-                    if (this._context != null)
-                    {
-                        this._context.Post(__ => action(), null);
-                    }
-                    else
-                    {
-                        action();
-                    }
+                    this._context.Post(__ => action(), null);
                 });
                 this._timers.Add(timer);
                 timer.Change(delay, Timeout.InfiniteTimeSpan);

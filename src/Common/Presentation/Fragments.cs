@@ -50,19 +50,12 @@ namespace IXRIRIX.Common.Presentation
         public string TranslatedDescription { get; }
     }
 
-    /// <summary>The state a navigation hands to the view it opens: an id and named values.</summary>
+    /// <summary>The state a navigation hands to the view it opens: named values.</summary>
     public class StateObject
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
-        private StateObject(object id)
-        {
-            this.Id = id;
-        }
-
-        public object Id { get; }
-
-        public static StateObject New(object id) => new StateObject(id);
+        public static StateObject New(object id) => new StateObject();
 
         public StateObject Add(string key, object value)
         {

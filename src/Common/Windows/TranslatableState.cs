@@ -2,7 +2,6 @@ namespace IXRIRIX.Common.Windows
 {
     public enum TranslatableState
     {
-        Translatable,
         NonTranslatable
     }
 }

@@ -8,7 +8,6 @@ namespace IXRIRIX.Domain.Models
     /// <summary>A call as the telephone system reports it; the source a contact is looked up for.</summary>
     public interface ICallSourceModel
     {
-        string Id { get; }
     }
 
     public class UserModel
@@ -34,7 +33,7 @@ namespace IXRIRIX.Domain.Models
         public CallModel RingingCall { get; set; }
     }
 
-    public class CallModel : ICallSourceModel
+    public class CallModel
     {
         public string Id { get; set; }
         public CallDirection Direction { get; set; }
@@ -73,7 +72,6 @@ namespace IXRIRIX.Domain.Models
 
     public class RelatedRecordModel
     {
-        public string Id { get; set; }
         public RelatedDataKind Kind { get; set; }
         public string Group { get; set; }
         public string Title { get; set; }
@@ -104,9 +102,7 @@ namespace IXRIRIX.Domain.Models
 
     public class DirectoryRecordModel
     {
-        public string Id { get; set; }
         public string Name { get; set; }
-        public string Avatar { get; set; }
         public ColoredTextModel RecordType { get; set; }
         public ColoredTextModel ContactType { get; set; }
         public List<string> Phones { get; } = new List<string>();

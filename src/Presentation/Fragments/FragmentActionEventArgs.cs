@@ -78,11 +78,8 @@ namespace IXRIRIX.Presentation.Fragments
         public ChangeContactEventArgs(object payload, ICallSourceModel call)
         {
             this.Payload = payload;
-            this.Call = call;
         }
 
         public object Payload { get; }
-
-        public ICallSourceModel Call { get; }
     }
 }

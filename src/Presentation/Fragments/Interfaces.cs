@@ -25,8 +25,6 @@ namespace IXRIRIX.Presentation.Fragments
         ContactViewModel Contact { get; set; }
 
         event EventHandler<ChangeContactEventArgs> ChangeContact;
-
-        void LoadContact(object payload, ICallSourceModel call);
     }
 
     public interface ICallAwareFragment

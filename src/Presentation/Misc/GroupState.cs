@@ -8,11 +8,8 @@ namespace IXRIRIX.Presentation.Misc
         public GroupState(string groupName, string title, IEnumerable<T> items)
             : base(items)
         {
-            this.GroupName = groupName;
             this.Title = title;
         }
-
-        public string GroupName { get; }
 
         public string Title { get; }
 

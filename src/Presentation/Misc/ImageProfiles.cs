@@ -49,38 +49,24 @@ namespace IXRIRIX.Presentation.Misc
 
     public interface IHookStateThumbnailImageProfileProvider
     {
-        HookStateThumbnailImageProfile ThumbnailWithHookStateProfile { get; }
     }
 
     public interface IHookStateImageProfileProvider
     {
-        HookStateImageProfile HookStateImageProfile { get; }
     }
 
     public interface IThumbnailImageProfileProvider
     {
-        ThumbnailImageProfile ThumbnailImageProfile { get; }
     }
 
     public interface IAvailabilityImageProfileProvider
     {
-        AvailabilityImageProfile AvailabilityImageProfile { get; }
     }
 
-    /// <summary>The size, background and padding of add-in action icons.</summary>
     public class PerAddinActionImageProfileProvider : IAddinActionImageProfileProvider
     {
         public PerAddinActionImageProfileProvider(UcSizeF size, UcColor background, int padding)
         {
-            this.Size = size;
-            this.Background = background;
-            this.Padding = padding;
         }
-
-        public UcSizeF Size { get; }
-
-        public UcColor Background { get; }
-
-        public int Padding { get; }
     }
 }

@@ -17,15 +17,8 @@ namespace IXRIRIX.Common.Windows.Components
             get => this._owner;
             set
             {
-                if (this._owner != null)
-                {
-                    this._owner.KeyDown -= this.Owner_KeyDown;
-                }
                 this._owner = value;
-                if (this._owner != null)
-                {
-                    this._owner.KeyDown += this.Owner_KeyDown;
-                }
+                this._owner.KeyDown += this.Owner_KeyDown;
             }
         }
 

@@ -22,7 +22,7 @@ namespace IXRIRIX.Common.Windows.Components
             entry.Hover = image;
             if (entry.IsHovered && image != null)
             {
-                SetImage(control, image);
+                ((Label)control).Image = image;
             }
         }
 
@@ -32,7 +32,7 @@ namespace IXRIRIX.Common.Windows.Components
             entry.Unhover = image;
             if (!entry.IsHovered)
             {
-                SetImage(control, image);
+                ((Label)control).Image = image;
             }
         }
 
@@ -40,8 +40,7 @@ namespace IXRIRIX.Common.Windows.Components
         {
             if (!this._entries.TryGetValue(control, out var entry))
             {
-                // Until an unhover image is given, leaving restores the image the control had.
-                entry = new Entry { Unhover = GetImage(control) };
+                entry = new Entry();
                 this._entries.Add(control, entry);
                 control.MouseEnter += this.Control_MouseEnter;
                 control.MouseLeave += this.Control_MouseLeave;
@@ -57,7 +56,7 @@ namespace IXRIRIX.Common.Windows.Components
             entry.IsHovered = true;
             if (entry.Hover != null)
             {
-                SetImage(control, entry.Hover);
+                ((Label)control).Image = entry.Hover;
             }
         }
 
@@ -66,28 +65,7 @@ namespace IXRIRIX.Common.Windows.Components
             var control = (Control)sender;
             var entry = this._entries[control];
             entry.IsHovered = false;
-            SetImage(control, entry.Unhover);
-        }
-
-        private static Image GetImage(Control control)
-        {
-            switch (control)
-            {
-                case Label label: return label.Image;
-                case PictureBox pictureBox: return pictureBox.Image;
-                case ButtonBase button: return button.Image;
-                default: return null;
-            }
-        }
-
-        private static void SetImage(Control control, Image image)
-        {
-            switch (control)
-            {
-                case Label label: label.Image = image; break;
-                case PictureBox pictureBox: pictureBox.Image = image; break;
-                case ButtonBase button: button.Image = image; break;
-            }
+            ((Label)control).Image = entry.Unhover;
         }
     }
 }

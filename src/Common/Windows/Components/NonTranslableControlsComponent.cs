@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -6,8 +5,6 @@ namespace IXRIRIX.Common.Windows.Components
 {
     public class NonTranslableControlsComponent : Component
     {
-        private readonly Dictionary<Control, TranslatableState> _states = new Dictionary<Control, TranslatableState>();
-
         public NonTranslableControlsComponent(IContainer container)
         {
             container.Add(this);
@@ -15,7 +12,6 @@ namespace IXRIRIX.Common.Windows.Components
 
         public void SetTranslatable(Control control, TranslatableState state)
         {
-            this._states[control] = state;
         }
     }
 }

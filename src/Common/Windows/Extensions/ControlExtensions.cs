@@ -79,8 +79,7 @@ namespace IXRIRIX.Common.Windows.Extensions
         private static void SetProperty(object target, string name, object value)
         {
             var property = Hierarchy(target.GetType()).Concat(new[] { typeof(Control) })
-                .Select(t => t.GetProperty(name, Members | BindingFlags.DeclaredOnly)).FirstOrDefault(p => p != null)
-                ?? target.GetType().GetProperty(name, Members);
+                .Select(t => t.GetProperty(name, Members | BindingFlags.DeclaredOnly)).FirstOrDefault(p => p != null);
             if (property != null && property.PropertyType.IsInstanceOfType(value))
             {
                 property.SetValue(target, value);
