@@ -33,7 +33,7 @@ namespace IXRIRIX.Domain.Models
         public CallModel RingingCall { get; set; }
     }
 
-    public class CallModel
+    public class CallModel : ICallSourceModel
     {
         public string Id { get; set; }
         public CallDirection Direction { get; set; }
