@@ -63,6 +63,10 @@ namespace Program.Tests
 
                 james.ShowCallActions = false;
                 Assert.Single(Buttons(james));
+
+                james.ViewModel = null;
+                Assert.Equal(string.Empty, Field<Label>(james, "lblName").Text);
+                Assert.DoesNotContain(Buttons(james), b => b.Visible);
             }
         }
     }

@@ -116,6 +116,14 @@ namespace Program.Tests
                 presenter.OnAction(null, FragmentActionEventArgs.MakeCall("2205", null, null));
                 Assert.True(preview.Visible);
                 Assert.Equal("2205 Sophia Young", Field<Label>(preview, "line1Label").Text);
+
+                // A call with no party clears the last contact, and a disposed preview lets go of its call.
+                var call = preview.Call;
+                preview.Call = new MergedCallViewModel(new IXRIRIX.Domain.Models.CallModel { Id = "x", State = CallState.CallConnected });
+                Assert.Equal(string.Empty, Field<Label>(preview, "line1Label").Text);
+                preview.Call = call;
+                preview.Dispose();
+                Assert.DoesNotContain(Field<System.ComponentModel.PropertyChangedEventHandler>(call, "PropertyChanged").GetInvocationList(), d => d.Target == preview);
             }
         }
 
@@ -134,6 +142,12 @@ namespace Program.Tests
                 Assert.False(alice.ShowMakeCall);
                 Assert.True(alice.ShowTransfer);
 
+                // The same call losing a right takes its button off the rows.
+                server.Calls.Single().CanTransferBlind = false;
+                server.ToggleFavourite(server.Peers[0].Id);
+                Assert.False(HistoryRow(view, "h2").ShowTransfer);
+                server.Calls.Single().CanTransferBlind = true;
+
                 presenter.OnAction(null, FragmentActionEventArgs.Transfer("2209", false));
                 Assert.Equal("c100", history.CallHistory[0].Model.Id);
                 Assert.True(HistoryRow(view, "h2").ShowMakeCall);
@@ -142,6 +156,15 @@ namespace Program.Tests
 
                 Raise(HistoryRow(view, "h2"), "Call");
                 Assert.Equal("+44 20 7946 0101", server.Calls.Single().RemoteNumber);
+
+                // Another collection is grouped at once, or said to be empty.
+                var all = history.CallHistory;
+                history.CallHistory = new IXRIRIX.Common.Misc.ObservableCollectionEx<CallHistoryViewModel>();
+                Assert.Empty(Field<GroupState<CallHistoryViewModel>[]>(history, "_groupedViewModels"));
+                Assert.True(Field<Label>(history, "label1").Visible);
+                history.CallHistory = all;
+                Assert.Equal(3, Field<GroupState<CallHistoryViewModel>[]>(history, "_groupedViewModels").Length);
+                Assert.False(Field<Label>(history, "label1").Visible);
 
                 history.CallHistory.Clear();
                 Assert.True(Field<Label>(history, "label1").Visible);

@@ -62,9 +62,10 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void TheAkaLinesFollowTheBrandAndShowContactFollowsItsSwitch()
+        public void TheAkaLinesFollowTheBrandAndShowContactAndShowAllFieldsFollowTheirSwitches()
         {
-            using (var view = OpenFromHistory(Presenter(), "h2"))
+            var presenter = Presenter(out var server);
+            using (var view = OpenFromHistory(presenter, "h2"))
             {
                 var card = Card(view);
                 typeof(ContactPreviewControlFragment).GetProperty("ShowAka", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(card, false);
@@ -74,6 +75,12 @@ namespace Program.Tests
 
                 card.ShowContact = true;
                 Assert.Equal(new[] { "#showContact", "#createTask", "#logCall" }, ActionIds(card));
+
+                // Fields turned on again show the contact that came while they were off.
+                card.ShowAllFields = false;
+                card.Contact = new ContactViewModel(server.FindContact("+44 161 496 0202"));
+                card.ShowAllFields = true;
+                Assert.Equal(new[] { FieldWellKnownName.CallTo, FieldWellKnownName.Email, FieldWellKnownName.Web }, Field<ContactFieldViewModel[]>(card, "_allFields").Select(f => f.WellKnownName).ToArray());
             }
         }
 
@@ -82,9 +89,17 @@ namespace Program.Tests
         {
             using (var view = OpenFromHistory(Presenter(), "h2"))
             {
-                var groups = Field<GroupState<CrmRelatedDataRecordViewModel>[]>(Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl"), "_groupedViewModels");
+                var timeline = Field<RelatedTimelineControlFragment>(view, "relatedTimelineControl");
+                var groups = Field<GroupState<CrmRelatedDataRecordViewModel>[]>(timeline, "_groupedViewModels");
                 Assert.Equal(new[] { "Calls", "E-mails", "Meetings" }, groups.Select(g => g.Title));
                 Assert.Equal(new[] { "Quote Q-2117 sent", "Price list request" }, groups[1].Select(r => r.Title));
+
+                // A regroup expands every group again, and the headers say so.
+                PresenceGroupHeaderControl Header() => Field<TileControl>(timeline, "tileControl1").HostedControls.OfType<PresenceGroupHeaderControl>().Single(h => h.Text == "Calls");
+                Raise(Header(), "IconClicked");
+                Assert.False(Header().IsOpen);
+                timeline.Contact = timeline.Contact;
+                Assert.True(Header().IsOpen);
             }
         }
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IXRIRIX.Common;
 using IXRIRIX.Common.Windows.Controls;
@@ -62,6 +64,24 @@ namespace Program.Tests
 
                 list.GroupBy = PresenceGroupBy.Status;
                 Assert.Contains("Available", Groups());
+            }
+
+            // Before the sort options come, the menu checks the designer's items.
+            using (var compound = new PresenceCompoundControlFragment())
+            {
+                typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<ContextMenuStrip>(compound, "contextMenuStrip1"), new object[] { new CancelEventArgs() });
+                Assert.True(Field<ToolStripMenuItem>(compound, "nameToolStripMenuItem").Checked);
+            }
+        }
+
+        [Fact]
+        public void ATilesCallSwitchesSetInADesignerAreKept()
+        {
+            using (var tile = new PresenceItemControl { CanMakeCall = false, CanCallbackEmail = true })
+            {
+                var properties = TypeDescriptor.GetProperties(tile);
+                Assert.True(properties["CanMakeCall"].ShouldSerializeValue(tile));
+                Assert.True(properties["CanCallbackEmail"].ShouldSerializeValue(tile));
             }
         }
 

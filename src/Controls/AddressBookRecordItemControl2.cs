@@ -129,6 +129,8 @@ namespace IXRIRIX.Presentation.Windows.Controls
         /// </summary>
         private const int maxPhones = 5;
 
+        private static readonly Font PhoneFont = new Font("Segoe UI", 10F);
+
         /// <summary>
         /// Hidden at design time, so tags appear only when a caller sets this to true.
         /// </summary>
@@ -289,18 +291,18 @@ namespace IXRIRIX.Presentation.Windows.Controls
         {
             var vm = this.ViewModel;
 
-            // A missing avatar clears the picture.
-            this.pictureBox1.Image = vm.Avatar?.ToImage();
-            this.lblName.Text = vm.DisplayText;
+            // A missing avatar, or no view model, clears the picture.
+            this.pictureBox1.Image = vm?.Avatar?.ToImage();
+            this.lblName.Text = vm?.DisplayText;
 
-            this.linksFlowLayoutPanel.Populate<string, LinkLabel>(vm.Phones.ToEnumerableWithNullCheck().Take(maxPhones), (text, label) =>
+            this.linksFlowLayoutPanel.Populate<string, LinkLabel>((vm?.Phones).ToEnumerableWithNullCheck().Take(maxPhones), (text, label) =>
             {
 
                 label.ActiveLinkColor = Color.FromArgb(52, 48, 115);
                 label.Anchor = AnchorStyles.Right;
                 label.AutoSize = true;
                 label.BackColor = Color.Transparent;
-                label.Font = new Font("Segoe UI", 10F);
+                label.Font = PhoneFont;
                 label.ForeColor = Color.FromArgb(52, 48, 115);
                 label.LinkBehavior = LinkBehavior.HoverUnderline;
                 label.LinkColor = Color.FromArgb(52, 48, 115);

@@ -246,7 +246,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
         /// <summary>
         /// Gets or sets whether this control can make a call.
         /// </summary>
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool CanMakeCall
         {
             get
@@ -264,7 +264,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
         /// The field behind this starts false, so callback e-mail stays hidden until a caller
         /// enables it.
         /// </summary>
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool CanCallbackEmail
         {
             get { return this._canCallbackEmail; }

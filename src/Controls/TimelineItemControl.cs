@@ -144,6 +144,10 @@ namespace IXRIRIX.Presentation.Windows.Controls
 
         protected override void Dispose(bool disposing)
         {
+            // Unhooks the view model, which would otherwise keep this control alive.
+            if (disposing)
+                ViewModel = null;
+
             if (disposing && components != null)
             {
                 components.Dispose();

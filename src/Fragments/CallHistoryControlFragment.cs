@@ -29,7 +29,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     public partial class CallHistoryControlFragment : BaseControl, ICallHistoryFragment, IFragment, IThumbnailImageProfileProvider, ICommonActionsFragment, ICrmAddinActionFragment, ICallAwareFragment
     {
         private ThumbnailImageProfile _thumbnailImageProfile;
-        private ObservableCollectionEx<CallHistoryViewModel> _callHistory = new ObservableCollectionEx<CallHistoryViewModel>();
+        private ObservableCollectionEx<CallHistoryViewModel> _callHistory;
         private GroupState<CallHistoryViewModel>[] _groupedViewModels = new GroupState<CallHistoryViewModel>[] { };
         private MergedCallViewModel _connectedCall;
         private ObservableCollectionEx<MergedCallViewModel> _calls;
@@ -40,6 +40,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         {
             InitializeComponent();
             this.ApplyBranding();
+            CallHistory = new ObservableCollectionEx<CallHistoryViewModel>();
         }
 
         private void tileControl1_VisibleItemsChanged(object sender, System.EventArgs e)
@@ -87,9 +88,9 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
         private void UpdateConnectedCall()
         {
-            // Only the first connected call counts. The tiles are rebuilt only when that call's Id
-            // changes, so a change in the same call's Can* flags alone does not refresh the
-            // buttons here.
+            // Only the first connected call counts. The tiles are rebuilt when that call's Id
+            // changes; a change in the same call's Can* flags rebuilds them in
+            // CallsOnItemPropertyChanged.
             var connectedCall = Calls?.ToEnumerableWithNullCheck().FirstOrDefault(f => f.CallState == CallState.CallConnected);
             var callId = connectedCall?.Id;
             var currentCallId = _connectedCall?.Id;
@@ -104,9 +105,11 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         {
             // Only these properties affect which call actions each row offers, so other property
             // changes do not trigger an update.
-            if (e.PropertyName == "CanTransferBlind" || e.PropertyName == "CanTransferConsult" || e.PropertyName == "CallState")
+            if (e.PropertyName == "CanTransferBlind" || e.PropertyName == "CanTransferConsult" || e.PropertyName == "CanConferenceStart" || e.PropertyName == "CallState")
             {
                 ScheduleUpdate();
+                if (sender == _connectedCall && e.PropertyName != "CallState")
+                    tileControl1.ReorganizeControls(false);
             }
         }
 
@@ -164,10 +167,8 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                     _callHistory.CollectionChanged += CallHistoryOnCollectionChanged;
                     _callHistory.ItemPropertyChanged += CallHistoryOnItemPropertyChanged;
                 }
-                // Assigning a new collection does not regroup. _groupedViewModels keeps the
-                // previous grouping until the new collection raises a change or a group name
-                // changes.
-                tileControl1.ReorganizeControls(false);
+                // A new collection is regrouped at once, and an empty one says so.
+                CallHistoryOnCollectionChanged(this, null);
             }
         }
 
@@ -208,6 +209,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             // across a rebuild. An empty history yields an empty array, and no group is ever empty
             // because GroupBy only emits keys that have records.
             this._groupedViewModels = this._callHistory
+                .ToEnumerableWithNullCheck()
                 .GroupBy(g => g.GroupNameForSorting)
                 .Select(s => new
                 {
@@ -242,11 +244,12 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         {
             // Call back is offered only when no call is connected and the contact is known. A null
             // Contact makes the comparison false, so the button is hidden. Consult, transfer and
-            // conference are offered only while a connected call allows them.
+            // conference are offered only while a connected call allows them and the record has a
+            // contact.
             c.ShowMakeCall = _connectedCall == null && vm.Contact?.IsUnknown == false;
-            c.ShowConsult = _connectedCall?.CanTransferConsult ?? false;
-            c.ShowTransfer = _connectedCall?.CanTransferBlind ?? false;
-            c.ShowConferenceStart = _connectedCall?.CanConferenceStart ?? false;
+            c.ShowConsult = vm.Contact != null && (_connectedCall?.CanTransferConsult ?? false);
+            c.ShowTransfer = vm.Contact != null && (_connectedCall?.CanTransferBlind ?? false);
+            c.ShowConferenceStart = vm.Contact != null && (_connectedCall?.CanConferenceStart ?? false);
             c.ViewModel = vm;
             // The item's Tag carries its view model so that the action handlers wired once in
             // VirtualModeControlCreated act on whatever row the recycled control currently shows.
@@ -265,6 +268,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                 var c = (PresenceGroupHeaderControl)e.Control;
                 c.Text = tag.Title;
                 c.Tag = tag;
+                c.IsOpen = tag.IsExpanded;
                 return;
             }
 

@@ -106,17 +106,17 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                 
                 _contact = value;
 
-                // A null contact leaves the current labels, notes and action buttons as they are;
-                // only UpdateCall with a null call clears them.
                 if (_contact != null)
                 {                    
                     _contact.PropertyChanged += ContactOnPropertyChanged;
                     _contact.Actions.CollectionChanged += ActionsOnCollectionChanged;
                     _contact.Actions.ItemPropertyChanged += ActionsOnItemPropertyChanged;
-                    
-                    UpdateContact();
-                    ReloadActions();
                 }
+
+                // Runs for a null contact too, which clears the contact's labels, notes and
+                // action buttons.
+                UpdateContact();
+                ReloadActions();
             }
         }
         #endregion ///////////////////////////////////////////////////////////
@@ -309,8 +309,15 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
         protected override void Dispose(bool disposing)
         {
-            // Only the components container is disposed here; the child controls are released by
+            // The call and the contact are unhooked, so they no longer keep this panel alive. Only
+            // the components container is disposed here; the child controls are released by
             // base.Dispose.
+            if (disposing)
+            {
+                Call = null;
+                Contact = null;
+            }
+
             if (disposing && components != null)
                 components.Dispose();
 

@@ -198,7 +198,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                         this.tableLayoutPanel2.Dock = DockStyle.Fill;
                         this._allFieldsControl.Dock = DockStyle.Fill;
 
-                        this._allFieldsControl.ReorganizeControls();
+                        this.UpdateAll();
                     }
                     else if (!value && this._allFieldsControl != null)
                     {

@@ -228,13 +228,14 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 		{
 			// Check marks are refreshed each time the menu opens, so they match the current
 			// setting even if it changed elsewhere. Both sides are compared as strings, so the
-			// enum and the view model's Value only need the same name.
+			// enum and the view model's Value, or a designer item's string Tag, only need the same
+			// name.
 			foreach(var item in this.groupByToolStripMenuItem.DropDownItems.OfType < ToolStripMenuItem >())
 				item.Checked = this.presenceControl21.GroupBy.ToString() == item.Tag.Cast < EnumViewModel >().Value.ToString();
 				
 			
 			foreach(var item in this.sortByToolStripMenuItem.DropDownItems.OfType < ToolStripMenuItem >())
-				item.Checked = this.presenceControl21.SortBy.ToString() == item.Tag.Cast < EnumViewModel >().Value.ToString();
+				item.Checked = this.presenceControl21.SortBy.ToString() == ((item.Tag as EnumViewModel)?.Value ?? item.Tag).ToString();
 
 		}
 

@@ -30,7 +30,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     public partial class PresenceControlFragment : BaseControlEx, IAdvancedPresenceListFragment, IPresenceListFragment, IFragment, IHookStateImageProfileProvider, IHookStateThumbnailImageProfileProvider, IAvailabilityImageProfileProvider, ICommonActionsFragment, IFavouritesAddRemoveFragment, ICallAwareFragment, IAppCapsFragment
     {
         private readonly Scheduler _scheduler = new Scheduler();
-        private ObservableCollectionEx<PeerHubModelViewModel> _list = new ObservableCollectionEx<PeerHubModelViewModel>();
+        private ObservableCollectionEx<PeerHubModelViewModel> _list;
 
         private ObservableCollectionEx<MergedCallViewModel> _calls;
         private string _searchText;
@@ -52,6 +52,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         public PresenceControlFragment()
         {
             this.InitializeComponent();
+            this.Peers = new ObservableCollectionEx<PeerHubModelViewModel>();
         }
 
         protected override void InnerDispose()
@@ -149,7 +150,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             }
         }
 
-        [DefaultValue(PresenceSortBy.Status)]
+        [DefaultValue(PresenceSortBy.AZ)]
         public PresenceSortBy SortBy
         {
             get => _sortBy;
@@ -214,6 +215,8 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             // changes cause no refresh.
             if (e.PropertyName == nameof(MergedCallViewModel.CanTransferBlind) ||
                 e.PropertyName == nameof(MergedCallViewModel.CanTransferConsult) ||
+                e.PropertyName == nameof(MergedCallViewModel.CanConferenceStart) ||
+                e.PropertyName == nameof(MergedCallViewModel.Direction) ||
                 e.PropertyName == nameof(MergedCallViewModel.CallState))
             {
                 _scheduler.ScheduleAction(TimeSpan.FromMilliseconds(500), () =>

@@ -206,6 +206,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                 var control = (PresenceGroupHeaderControl)e.Control;
                 control.Text = group.Title;
                 control.Tag = group;
+                control.IsOpen = group.IsExpanded;
             }
             else
             {

@@ -59,14 +59,7 @@ namespace IXRIRIX.Presentation
                     this._session.Server.CapReady -= this.OnCapReady;
                 };
 
-                // The history fragment groups its calls, or says it has none, only when the
-                // collection changes: the data comes after the binding, and clearing an empty
-                // history reports that it is empty.
                 this._session.Sync();
-                if (this._session.History.Count == 0)
-                {
-                    this._session.History.Clear();
-                }
             }
         }
 
