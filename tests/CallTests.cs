@@ -131,6 +131,10 @@ namespace Program.Tests
         public void HistoryGroupsNewestFirstAndOffersCallBackOnlyWithoutAConnectedCall()
         {
             var presenter = Presenter(out var server);
+
+            // The sample's times count back from now; counted back from noon, its calls keep their days at any hour.
+            var toNoon = DateTime.Today.AddHours(12) - DateTime.Now;
+            server.History.ForEach(call => call.Start += toNoon);
             using (var view = Shown(new MainFormView(presenter)))
             {
                 var history = Field<CallHistoryControlFragment>(view, "callHistoryControl");
