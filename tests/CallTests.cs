@@ -108,7 +108,7 @@ namespace Program.Tests
                 Assert.Equal("Desk phone", Field<Label>(preview, "epLabel").Text);
                 Assert.True(string.CompareOrdinal(Field<Label>(preview, "durationLabel").Text, "01:35") >= 0);
                 Assert.Equal("Prefers calls in the morning. | Key contact for the annual supply contract.", Field<TextBox>(preview, "notesTextBox").Text);
-                Assert.Equal(3, Field<VirtualFlowLayoutPanel>(preview, "actionsTableLayoutPanel").Controls.Count);
+                Assert.Equal(3, Field<VirtualFlowLayoutPanel>(preview, "actionsFlowLayoutPanel").Controls.Count);
 
                 presenter.OnAction(null, FragmentActionEventArgs.Transfer("2209", false));
                 Assert.False(preview.Visible);

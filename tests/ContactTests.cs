@@ -154,7 +154,7 @@ namespace Program.Tests
 
             using (var main = Shown(new MainFormView(presenter)))
             {
-                var actions = Field<VirtualFlowLayoutPanel>(Field<CallPreviewControlFragment2>(main, "callPreviewControl"), "actionsTableLayoutPanel").Controls;
+                var actions = Field<VirtualFlowLayoutPanel>(Field<CallPreviewControlFragment2>(main, "callPreviewControl"), "actionsFlowLayoutPanel").Controls;
                 Click(actions[2]);
                 Assert.Contains("#logCall on Alice Smith", server.PerformedActions);
 

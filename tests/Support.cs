@@ -38,7 +38,7 @@ namespace Program.Tests
             throw new MissingFieldException(target.GetType().Name, name);
         }
 
-        public static PresenceControlFragment PresenceList(MainFormView view) => Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl"), "presenceControl21");
+        public static PresenceControlFragment PresenceList(MainFormView view) => Field<PresenceControlFragment>(Field<PresenceCompoundControlFragment>(view, "presenceCompoundControl"), "presenceControl1");
 
         /// <summary>The presence list's tile that shows the colleague now.</summary>
         public static PresenceItemControl Tile(MainFormView view, string name)

@@ -108,10 +108,10 @@ namespace IXRIRIX.Presentation.Windows.Controls
             // and the hover image are set together on every update because the state can change
             // between updates. If only one of them changed, the hover provider would restore an
             // outdated image on mouse leave.
-            var isFavouritesVisible = vm.IsFavourite || vm.IsInFavourites;
-            favouritesLabel.Image = isFavouritesVisible ? FavOffImage : FavOnImage;
-            hoverImageComponent1.SetUnhoverImage(favouritesLabel, isFavouritesVisible ? FavOffImage : FavOnImage);
-            hoverImageComponent1.SetHoverImage(favouritesLabel, isFavouritesVisible ? FavOffHoverImage : FavOnHoverImage);
+            var isFavourite = vm.IsFavourite || vm.IsInFavourites;
+            favouritesLabel.Image = isFavourite ? FavOffImage : FavOnImage;
+            hoverImageComponent1.SetUnhoverImage(favouritesLabel, isFavourite ? FavOffImage : FavOnImage);
+            hoverImageComponent1.SetHoverImage(favouritesLabel, isFavourite ? FavOffHoverImage : FavOnHoverImage);
 
             // Tooltips are set again on every update with translated text. This replaces the fixed
             // strings assigned in InitializeComponent.
@@ -125,7 +125,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             toolTip.SetToolTip(pickupLabel, (string)(TranslatedString)"Pickup");
             // The favourites tooltip text follows the same flag as its image, so the two change
             // together.
-            toolTip.SetToolTip(favouritesLabel, (string)(TranslatedString)(isFavouritesVisible ? "Remove from favorites" : "Add to favorites"));
+            toolTip.SetToolTip(favouritesLabel, (string)(TranslatedString)(isFavourite ? "Remove from favorites" : "Add to favorites"));
             toolTip.SetToolTip(callbackEmailLabel, (string)(TranslatedString)"Callback Email");
         }
 
@@ -227,12 +227,12 @@ namespace IXRIRIX.Presentation.Windows.Controls
         {
             get
             {
-                return label5.Image;
+                return avatarPictureBox.Image;
             }
 
             set
             {
-                label5.Image = value;
+                avatarPictureBox.Image = value;
             }
         }
 
@@ -325,21 +325,21 @@ namespace IXRIRIX.Presentation.Windows.Controls
 
         #region Event handlers.
 
-        private void PeerUserControl2_MouseEnter(object sender, EventArgs e)
+        private void PresenceItemControl_MouseEnter(object sender, EventArgs e)
         {
             // not needed - overlay will do the rollover
         }
 
-        private void PeerUserControl2_MouseLeave(object sender, EventArgs e)
+        private void PresenceItemControl_MouseLeave(object sender, EventArgs e)
         {
             // not needed - overlay will do the rollover
         }
 
-        private void PeerUserControl2_Load(object sender, EventArgs e)
+        private void PresenceItemControl_Load(object sender, EventArgs e)
         {
         }
 
-        private void label1_Click(object sender, EventArgs e)
+        private void makecallLabel_Click(object sender, EventArgs e)
         {
             // raise the event
             MakeCallClicked?.Invoke(this, EventArgs.Empty);
@@ -351,7 +351,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             MakeCallClicked?.Invoke(this, EventArgs.Empty);
         }
 
-        private void Label2_Click(object sender, EventArgs e)
+        private void showuserLabel_Click(object sender, EventArgs e)
         {
             // raise the event
             PeerInfoClicked.Raise(this);
@@ -447,7 +447,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.makecallLabel = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-            this.label5 = new System.Windows.Forms.PictureBox();
+            this.avatarPictureBox = new System.Windows.Forms.PictureBox();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.lblName = new System.Windows.Forms.Label();
             this.avLabel = new System.Windows.Forms.Label();
@@ -464,7 +464,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.pickupLabel = new System.Windows.Forms.Label();
             this.favouritesLabel = new System.Windows.Forms.Label();
             this.callbackEmailLabel = new System.Windows.Forms.Label();
-            ((System.ComponentModel.ISupportInitialize)(this.label5)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.avatarPictureBox)).BeginInit();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.acdPictureBox)).BeginInit();
             this.tableLayoutPanel2.SuspendLayout();
@@ -482,7 +482,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.showuserLabel.Size = new System.Drawing.Size(24, 24);
             this.showuserLabel.TabIndex = 1;
             this.toolTip.SetToolTip(this.showuserLabel, "Show user");
-            this.showuserLabel.Click += new System.EventHandler(this.Label2_Click);
+            this.showuserLabel.Click += new System.EventHandler(this.showuserLabel_Click);
             // 
             // makecallLabel
             // 
@@ -495,7 +495,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.makecallLabel.Size = new System.Drawing.Size(24, 24);
             this.makecallLabel.TabIndex = 0;
             this.toolTip.SetToolTip(this.makecallLabel, "Make call");
-            this.makecallLabel.Click += new System.EventHandler(this.label1_Click);
+            this.makecallLabel.Click += new System.EventHandler(this.makecallLabel_Click);
             // 
             // label4
             // 
@@ -508,17 +508,17 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.label4.TabIndex = 28;
             this.toolTip.Popup += new System.Windows.Forms.PopupEventHandler(this.toolTip_Popup);
             // 
-            // label5
+            // avatarPictureBox
             // 
-            this.label5.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.borderComponent1.SetBorderWidths(this.label5, new System.Windows.Forms.Padding(0));
-            this.label5.Location = new System.Drawing.Point(3, 3);
-            this.label5.Name = "label5";
-            this.tableLayoutPanel1.SetRowSpan(this.label5, 2);
-            this.label5.Size = new System.Drawing.Size(32, 32);
-            this.label5.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.label5.TabIndex = 29;
-            this.label5.TabStop = false;
+            this.avatarPictureBox.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.borderComponent1.SetBorderWidths(this.avatarPictureBox, new System.Windows.Forms.Padding(0));
+            this.avatarPictureBox.Location = new System.Drawing.Point(3, 3);
+            this.avatarPictureBox.Name = "avatarPictureBox";
+            this.tableLayoutPanel1.SetRowSpan(this.avatarPictureBox, 2);
+            this.avatarPictureBox.Size = new System.Drawing.Size(32, 32);
+            this.avatarPictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.avatarPictureBox.TabIndex = 29;
+            this.avatarPictureBox.TabStop = false;
             // 
             // tableLayoutPanel1
             // 
@@ -532,7 +532,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.Controls.Add(this.lblName, 1, 0);
-            this.tableLayoutPanel1.Controls.Add(this.label5, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.avatarPictureBox, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.avLabel, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.linkLabel1, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.acdPictureBox, 3, 0);
@@ -788,10 +788,10 @@ namespace IXRIRIX.Presentation.Windows.Controls
             this.Name = "PresenceItemControl";
             this.RollOverPanel = this.rollOverTableLayoutPanel;
             this.Size = new System.Drawing.Size(367, 43);
-            this.Load += new System.EventHandler(this.PeerUserControl2_Load);
-            this.MouseEnter += new System.EventHandler(this.PeerUserControl2_MouseEnter);
-            this.MouseLeave += new System.EventHandler(this.PeerUserControl2_MouseLeave);
-            ((System.ComponentModel.ISupportInitialize)(this.label5)).EndInit();
+            this.Load += new System.EventHandler(this.PresenceItemControl_Load);
+            this.MouseEnter += new System.EventHandler(this.PresenceItemControl_MouseEnter);
+            this.MouseLeave += new System.EventHandler(this.PresenceItemControl_MouseLeave);
+            ((System.ComponentModel.ISupportInitialize)(this.avatarPictureBox)).EndInit();
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.acdPictureBox)).EndInit();
@@ -811,7 +811,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
         private HoverImageExtenderProvider hoverImageComponent1;
         private Label label4;
         private ToolTip toolTip;
-        private PictureBox label5;
+        private PictureBox avatarPictureBox;
         private TableLayoutPanel tableLayoutPanel1;
         private Label lblName;
         private Label avLabel;

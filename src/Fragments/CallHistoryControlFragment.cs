@@ -343,11 +343,11 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                     {
                         return;
                     }
-                    var groupHeader = (GroupState<CallHistoryViewModel>)ph.Tag;
+                    var group = (GroupState<CallHistoryViewModel>)ph.Tag;
                     // The expanded state lives on the GroupState, so it survives control recycling
                     // until the next regrouping replaces it.
-                    groupHeader.IsExpanded = !groupHeader.IsExpanded;
-                    ph.IsOpen = groupHeader.IsExpanded;
+                    group.IsExpanded = !group.IsExpanded;
+                    ph.IsOpen = group.IsExpanded;
                     tileControl1.ReorganizeControls(false);
                 };
             }

@@ -201,7 +201,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             // the array is empty.
             var actions = this.Contact?.Actions.Where(w => w.IsVisible).OrderBy(o => o.Ordinal).ToArray() ?? new CrmAddinActionViewModel[0];
 
-            actionsTableLayoutPanel.Populate<CrmAddinActionViewModel, Label>(actions, (action, control) =>
+            actionsFlowLayoutPanel.Populate<CrmAddinActionViewModel, Label>(actions, (action, control) =>
             {                
                 var image = action.Icon?.ToImage();
                 // Each button takes the size of its icon, or 24 by 24 when there is no icon.
@@ -303,7 +303,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         private TableLayoutPanel tableLayoutPanel3;
         private Label durationLabel;
         private TextBox notesTextBox;
-        private IXRIRIX.Common.Windows.Controls.VirtualFlowLayoutPanel actionsTableLayoutPanel;
+        private IXRIRIX.Common.Windows.Controls.VirtualFlowLayoutPanel actionsFlowLayoutPanel;
         private NonTranslableControlsComponent nonTranslableControlsComponent1;
         private Label epLabel;
 
@@ -339,7 +339,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             this.notesTextBox = new TextBox();
             this.epLabel = new Label();
             this.panel1 = new Panel();
-            this.actionsTableLayoutPanel = new IXRIRIX.Common.Windows.Controls.VirtualFlowLayoutPanel();
+            this.actionsFlowLayoutPanel = new IXRIRIX.Common.Windows.Controls.VirtualFlowLayoutPanel();
             this.nonTranslableControlsComponent1 = new NonTranslableControlsComponent(this.components);
             ((ISupportInitialize)(this.avatarPictureBox)).BeginInit();
             ((ISupportInitialize)(this.dirPictureBox)).BeginInit();
@@ -407,7 +407,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             this.tableLayoutPanel1.Controls.Add(this.avatarPictureBox, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel3, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.panel1, 1, 0);
-            this.tableLayoutPanel1.Controls.Add(this.actionsTableLayoutPanel, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.actionsFlowLayoutPanel, 2, 0);
             this.tableLayoutPanel1.Dock = DockStyle.Fill;
             this.tableLayoutPanel1.Location = new Point(0, 0);
             this.tableLayoutPanel1.Margin = new Padding(4, 5, 4, 5);
@@ -491,17 +491,17 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             this.panel1.Size = new Size(1022, 63);
             this.panel1.TabIndex = 12;
             // 
-            // actionsTableLayoutPanel
+            // actionsFlowLayoutPanel
             // 
-            this.actionsTableLayoutPanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.actionsTableLayoutPanel.AutoSize = true;
-            this.actionsTableLayoutPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.actionsTableLayoutPanel.Location = new Point(1167, 5);
-            this.actionsTableLayoutPanel.Margin = new Padding(0, 5, 0, 0);
-            this.actionsTableLayoutPanel.Name = "actionsTableLayoutPanel";
-            this.actionsTableLayoutPanel.Size = new Size(0, 0);
-            this.actionsTableLayoutPanel.TabIndex = 13;
-            this.actionsTableLayoutPanel.WrapContents = false;
+            this.actionsFlowLayoutPanel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.actionsFlowLayoutPanel.AutoSize = true;
+            this.actionsFlowLayoutPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            this.actionsFlowLayoutPanel.Location = new Point(1167, 5);
+            this.actionsFlowLayoutPanel.Margin = new Padding(0, 5, 0, 0);
+            this.actionsFlowLayoutPanel.Name = "actionsFlowLayoutPanel";
+            this.actionsFlowLayoutPanel.Size = new Size(0, 0);
+            this.actionsFlowLayoutPanel.TabIndex = 13;
+            this.actionsFlowLayoutPanel.WrapContents = false;
             // 
             // CallPreviewControlFragment2
             // 

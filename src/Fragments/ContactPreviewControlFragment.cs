@@ -570,25 +570,25 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
         private void UpdateAll(string propertyName = null)
         {
-            var relatedData = this.Contact;
-            var contactName = string.Empty;
-            var dept = string.Empty;
-            var contactTitle = string.Empty;
+            var contact = this.Contact;
+            var akaName = string.Empty;
+            var name = string.Empty;
+            var departmentAndTitle = string.Empty;
             var company = string.Empty;
 
-            relatedData?.CalcAkaString(this.ShowAka, out dept, out contactName, out contactTitle, out company, out var notes);
+            contact?.CalcAkaString(this.ShowAka, out name, out akaName, out departmentAndTitle, out company, out var notes);
 
-            if (!string.IsNullOrEmpty(contactName))
+            if (!string.IsNullOrEmpty(akaName))
             {
-                this.nameLabel.Text = dept;
-                this.akaContactNameLabel.Text = contactName;
+                this.nameLabel.Text = name;
+                this.akaContactNameLabel.Text = akaName;
                 this.akaContactNameLabel.Visible = true;
             }
             else
             {
                 this.akaContactNameLabel.Visible = false;
 
-                this.nameLabel.Text = dept;
+                this.nameLabel.Text = name;
             }
 
             if (!string.IsNullOrEmpty(company))
@@ -603,12 +603,12 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
             if (string.IsNullOrEmpty(this.nameLabel.Text))
             {
-                this.nameLabel.Text = contactTitle;
+                this.nameLabel.Text = departmentAndTitle;
                 this.dptLabel.Text = string.Empty;
             }
             else
             {
-                this.dptLabel.Text = contactTitle;
+                this.dptLabel.Text = departmentAndTitle;
             }
 
             var contactTel = this.Contact?.Number ?? "";

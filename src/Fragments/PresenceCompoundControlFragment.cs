@@ -41,7 +41,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
 		private System.ComponentModel.IContainer components;
 		private SessionStatusControlFragment2 sessionStatusControl1;
-		private PresenceControlFragment presenceControl21;
+		private PresenceControlFragment presenceControl1;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
 		private IXRIRIX.Presentation.Windows.Controls.SearchControl searchControl1;
@@ -72,8 +72,8 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 		private void tableLayoutPanel2_CellPaint(object sender, TableLayoutCellPaintEventArgs e)
 		{
 
-			var _groupPosition = this.tableLayoutPanel2.GetCellPosition(this.searchControl1);
-			if(_groupPosition.Column == e.Column && _groupPosition.Row == e.Row)
+			var searchCellPosition = this.tableLayoutPanel2.GetCellPosition(this.searchControl1);
+			if(searchCellPosition.Column == e.Column && searchCellPosition.Row == e.Row)
 				e.Graphics.FillRectangle(this.searchControl1.SearchBackColor, e.CellBounds);
 		}
 
@@ -81,7 +81,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 		{
 			// Filtering the list follows the delayed event, separate from the immediate one that
 			// drives the clear button.
-			this.presenceControl21.SearchText = this.searchControl1.SearchQuery;
+			this.presenceControl1.SearchText = this.searchControl1.SearchQuery;
 		}
 
 		private void PresenceHeaderControl1_Close(object sender, EventArgs e)
@@ -118,9 +118,9 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 			// Used by the designer items, whose Tag is a string such as "Name" or "Telephone". A
 			// Tag that names no PresenceSortBy member makes Enum.Parse throw. These items are
 			// replaced once AvailableSortByChanged fires.
-			var setup = (PresenceSortBy)Enum.Parse(typeof(PresenceSortBy), ((ToolStripMenuItem)sender).Tag.ToString());
+			var sortBy = (PresenceSortBy)Enum.Parse(typeof(PresenceSortBy), ((ToolStripMenuItem)sender).Tag.ToString());
 
-			this.presenceControl21.SortBy = setup;
+			this.presenceControl1.SortBy = sortBy;
 		}
 
 		private void SearchControl1_BackColorChanged(object sender, EventArgs e)
@@ -142,7 +142,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
 		// A new array is built on every read, listing the session status first and the contact
 		// list second.
-		public IEnumerable<IXRIRIX.Common.Presentation.IFragment> Fragments { get	{ return new IXRIRIX.Common.Presentation.IFragment[] { this.sessionStatusControl1, this.presenceControl21 }; } }
+		public IEnumerable<IXRIRIX.Common.Presentation.IFragment> Fragments { get	{ return new IXRIRIX.Common.Presentation.IFragment[] { this.sessionStatusControl1, this.presenceControl1 }; } }
 
 		private void PresenceCompoundControlFragment_Enter(object sender, EventArgs e)
 		{
@@ -181,10 +181,10 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
 		}
 
-		private void presenceControl21_AvailableSortByChanged(object sender, EventArgs e)
+		private void presenceControl1_AvailableSortByChanged(object sender, EventArgs e)
 		{
 			this.sortByToolStripMenuItem.DropDownItems.Clear();
-			this.sortByToolStripMenuItem.DropDownItems.AddRange(this.presenceControl21.AvailableSortBy.Select(	s =>
+			this.sortByToolStripMenuItem.DropDownItems.AddRange(this.presenceControl1.AvailableSortBy.Select(	s =>
 					{
 						var menuItem = new ToolStripMenuItem(s.TranslatedDescription);
 						menuItem.Tag = s;
@@ -193,7 +193,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 						s.PropertyChanged += (o, args) => { if(args.PropertyName == "TranslatedDescription") menuItem.Text = s.TranslatedDescription; };
 						// Here the Tag holds the view model itself, not a string, so clicks read
 						// its Value instead of going through SortByToolStripMenuItem_Click.
-						menuItem.Click += (o, args) => { var item = o as ToolStripMenuItem; if(item == null) return; this.presenceControl21.SortBy = (PresenceSortBy)item.Tag.Cast < EnumViewModel >().Value; };
+						menuItem.Click += (o, args) => { var item = o as ToolStripMenuItem; if(item == null) return; this.presenceControl1.SortBy = (PresenceSortBy)item.Tag.Cast < EnumViewModel >().Value; };
 						return menuItem;
 					}).Cast < ToolStripItem >().ToArray());
 			
@@ -204,17 +204,17 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
 		}
 
-		private void presenceControl21_AvailableGroupByChanged(object sender, EventArgs e)
+		private void presenceControl1_AvailableGroupByChanged(object sender, EventArgs e)
 		{
 			this.groupByToolStripMenuItem.DropDownItems.Clear();
-			this.groupByToolStripMenuItem.DropDownItems.AddRange(this.presenceControl21.AvailableGroupBy.Select(	s =>
+			this.groupByToolStripMenuItem.DropDownItems.AddRange(this.presenceControl1.AvailableGroupBy.Select(	s =>
 					   {
 						   var menuItem = new ToolStripMenuItem(s.TranslatedDescription);
 						   menuItem.Tag = s;
 						   s.PropertyChanged += (o, args) => { if(args.PropertyName == "TranslatedDescription") menuItem.Text = s.TranslatedDescription; };
 						   // Same pattern as the sort menu: the Tag holds the view model, and its
 						   // Value is cast to PresenceGroupBy.
-						   menuItem.Click += (o, args) => { var item = o as ToolStripMenuItem; if(item == null) return; this.presenceControl21.GroupBy = (PresenceGroupBy)item.Tag.Cast < EnumViewModel >().Value; };
+						   menuItem.Click += (o, args) => { var item = o as ToolStripMenuItem; if(item == null) return; this.presenceControl1.GroupBy = (PresenceGroupBy)item.Tag.Cast < EnumViewModel >().Value; };
 						   return menuItem;
 					   }).Cast < ToolStripItem >().ToArray());
 			
@@ -231,18 +231,18 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 			// enum and the view model's Value, or a designer item's string Tag, only need the same
 			// name.
 			foreach(var item in this.groupByToolStripMenuItem.DropDownItems.OfType < ToolStripMenuItem >())
-				item.Checked = this.presenceControl21.GroupBy.ToString() == item.Tag.Cast < EnumViewModel >().Value.ToString();
+				item.Checked = this.presenceControl1.GroupBy.ToString() == item.Tag.Cast < EnumViewModel >().Value.ToString();
 				
 			
 			foreach(var item in this.sortByToolStripMenuItem.DropDownItems.OfType < ToolStripMenuItem >())
-				item.Checked = this.presenceControl21.SortBy.ToString() == ((item.Tag as EnumViewModel)?.Value ?? item.Tag).ToString();
+				item.Checked = this.presenceControl1.SortBy.ToString() == ((item.Tag as EnumViewModel)?.Value ?? item.Tag).ToString();
 
 		}
 
 		private void searchControl1_SearchAction(object sender, IXRIRIX.Common.Windows.Controls.WatermarkTextBox.EnterPressedEventArgs e)
 		{
 			// In large mode the typed text stays after Enter; otherwise it is cleared.
-			e.ClearInputText = this.presenceControl21.IsLargeMode ? false : true;
+			e.ClearInputText = this.presenceControl1.IsLargeMode ? false : true;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -260,7 +260,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PresenceCompoundControlFragment));
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
 			this.sessionStatusControl1 = new SessionStatusControlFragment2();
-			this.presenceControl21 = new PresenceControlFragment();
+			this.presenceControl1 = new PresenceControlFragment();
 			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
 			this.searchControl1 = new IXRIRIX.Presentation.Windows.Controls.SearchControl();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -284,7 +284,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 			this.tableLayoutPanel1.ColumnCount = 1;
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel1.Controls.Add(this.sessionStatusControl1, 0, 2);
-			this.tableLayoutPanel1.Controls.Add(this.presenceControl21, 0, 4);
+			this.tableLayoutPanel1.Controls.Add(this.presenceControl1, 0, 4);
 			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel2, 0, 3);
 			this.tableLayoutPanel1.Controls.Add(this.infoLabel, 0, 1);
 			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -312,24 +312,24 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 			this.sessionStatusControl1.Size = new System.Drawing.Size(508, 80);
 			this.sessionStatusControl1.TabIndex = 0;
 			// 
-			// presenceControl21
+			// presenceControl1
 			// 
-			this.presenceControl21.BackColor = System.Drawing.Color.White;
-			this.presenceControl21.Calls = null;
-			this.presenceControl21.CollapsedGroups = null;
-			this.presenceControl21.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.presenceControl21.IsLargeMode = false;
-			this.presenceControl21.Location = new System.Drawing.Point(0, 138);
-			this.presenceControl21.Margin = new System.Windows.Forms.Padding(0);
-			this.presenceControl21.Name = "presenceControl21";
-			this.presenceControl21.SearchText = null;
-			this.presenceControl21.Size = new System.Drawing.Size(508, 310);
-			this.presenceControl21.SortBy = IXRIRIX.Common.PresenceSortBy.Name;
-			this.presenceControl21.TabIndex = 1;
-			this.presenceControl21.ToolTip = null;
-			this.presenceControl21.UnselectedColor = System.Drawing.Color.White;
-			this.presenceControl21.AvailableGroupByChanged += new System.EventHandler(this.presenceControl21_AvailableGroupByChanged);
-			this.presenceControl21.AvailableSortByChanged += new System.EventHandler(this.presenceControl21_AvailableSortByChanged);
+			this.presenceControl1.BackColor = System.Drawing.Color.White;
+			this.presenceControl1.Calls = null;
+			this.presenceControl1.CollapsedGroups = null;
+			this.presenceControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.presenceControl1.IsLargeMode = false;
+			this.presenceControl1.Location = new System.Drawing.Point(0, 138);
+			this.presenceControl1.Margin = new System.Windows.Forms.Padding(0);
+			this.presenceControl1.Name = "presenceControl1";
+			this.presenceControl1.SearchText = null;
+			this.presenceControl1.Size = new System.Drawing.Size(508, 310);
+			this.presenceControl1.SortBy = IXRIRIX.Common.PresenceSortBy.Name;
+			this.presenceControl1.TabIndex = 1;
+			this.presenceControl1.ToolTip = null;
+			this.presenceControl1.UnselectedColor = System.Drawing.Color.White;
+			this.presenceControl1.AvailableGroupByChanged += new System.EventHandler(this.presenceControl1_AvailableGroupByChanged);
+			this.presenceControl1.AvailableSortByChanged += new System.EventHandler(this.presenceControl1_AvailableSortByChanged);
 			// 
 			// tableLayoutPanel2
 			// 

@@ -489,19 +489,19 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
             // e.Index is the item's position inside its group, not inside the whole list.
             var item = group[e.Index];
-            var control2 = (PresenceItemControl)e.Control;
+            var itemControl = (PresenceItemControl)e.Control;
 
 
 
             // Each tile's actions come from the current call. A direct call is offered only when
             // no call is connected. A callback email needs an incoming connected call and the
             // CallbackEmail capability.
-            control2.CanMakeCall = _connectedCall == null;
-            control2.CanCallbackEmail = _connectedCall != null && _connectedCall.Direction == CallDirection.Incoming && _caps?.GetValueOrDefault(AppCap.CallbackEmail) == true;
-            control2.ShowConsult = _connectedCall?.CanTransferConsult ?? false;
-            control2.ShowTransfer = _connectedCall?.CanTransferBlind ?? false;
-            control2.ShowConferenceStart = _connectedCall?.CanConferenceStart ?? false;
-            control2.UpdateFrom(item);
+            itemControl.CanMakeCall = _connectedCall == null;
+            itemControl.CanCallbackEmail = _connectedCall != null && _connectedCall.Direction == CallDirection.Incoming && _caps?.GetValueOrDefault(AppCap.CallbackEmail) == true;
+            itemControl.ShowConsult = _connectedCall?.CanTransferConsult ?? false;
+            itemControl.ShowTransfer = _connectedCall?.CanTransferBlind ?? false;
+            itemControl.ShowConferenceStart = _connectedCall?.CanConferenceStart ?? false;
+            itemControl.UpdateFrom(item);
         }
 
         private void tileControl1_VisibleItemsChanged(object sender, System.EventArgs e) => this.VisiblePeersChanged?.Invoke(this, e);
