@@ -85,7 +85,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                 this.sourceComboBox.Items.Clear();
                 if (value != null)
                 {
-                    this.sourceComboBox.Items.AddRange(value.Cast<object>().ToArray());
+                    this.sourceComboBox.Items.AddRange(value);
                 }
                 this.sourceComboBox.SelectedIndex = index < this.sourceComboBox.Items.Count ? index : -1;
                 this.sourceComboBox.EndUpdate();

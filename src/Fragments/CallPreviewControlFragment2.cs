@@ -184,8 +184,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             {
                 // A null contact gives an empty string; otherwise notes are joined with " | ", for
                 // example "a | b".
-                var note = this.Contact.IfNull(() => string.Empty, m => string.Join(" | ", m.AllNotes.ToEnumerableWithNullCheck()));
-                notesTextBox.Text = note;
+                notesTextBox.Text = this.Contact.IfNull(() => string.Empty, m => string.Join(" | ", m.AllNotes.ToEnumerableWithNullCheck()));
             }
         }
         private void CrmActionOnClick([CanBeNull] object sender, [NotNull] System.EventArgs e)

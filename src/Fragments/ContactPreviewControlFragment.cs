@@ -273,8 +273,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                             break;
 
                         case FieldWellKnownName.CallTo:
-                            var makeCallArgs = FragmentActionEventArgs.MakeCall(viewModel.Value, null, MessageBoxUtils.MakeCallExceptionHandler);
-                            this.Action?.Raise(this, makeCallArgs);
+                            this.Action?.Raise(this, FragmentActionEventArgs.MakeCall(viewModel.Value, null, MessageBoxUtils.MakeCallExceptionHandler));
                             break;
                     }
                 };
@@ -619,7 +618,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
             this.notesTextBox.Text = this.Contact.IfNull(
                                          () => string.Empty,
-                                         m => string.Join(Environment.NewLine + "----" + Environment.NewLine, m.AllNotes.ToEnumerableWithNullCheck())) + "";
+                                         m => string.Join(Environment.NewLine + "----" + Environment.NewLine, m.AllNotes.ToEnumerableWithNullCheck()));
 
             this.pictureBox1.Image = this.Contact?.ThumbnailWithHookState?.ToImage();
 

@@ -242,7 +242,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 		private void searchControl1_SearchAction(object sender, IXRIRIX.Common.Windows.Controls.WatermarkTextBox.EnterPressedEventArgs e)
 		{
 			// In large mode the typed text stays after Enter; otherwise it is cleared.
-			e.ClearInputText = this.presenceControl1.IsLargeMode ? false : true;
+			e.ClearInputText = !this.presenceControl1.IsLargeMode;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -158,7 +158,7 @@ namespace IXRIRIX.Common.Windows.Controls
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            int delta = -e.Delta * SystemInformation.MouseWheelScrollLines * _scrollBar.SmallChange / 120;
+            int delta = -e.Delta * SystemInformation.MouseWheelScrollLines * _scrollBar.SmallChange / SystemInformation.MouseWheelScrollDelta;
             int offset = Math.Max(0, Math.Min(_offset + delta, _contentHeight - ClientSize.Height));
             if (offset != _offset)
             {
