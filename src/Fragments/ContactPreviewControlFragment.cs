@@ -569,13 +569,12 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
         private void UpdateAll(string propertyName = null)
         {
-            var contact = this.Contact;
             var akaName = string.Empty;
             var name = string.Empty;
             var departmentAndTitle = string.Empty;
             var company = string.Empty;
 
-            contact?.CalcAkaString(this.ShowAka, out name, out akaName, out departmentAndTitle, out company, out var notes);
+            this.Contact?.CalcAkaString(this.ShowAka, out name, out akaName, out departmentAndTitle, out company, out var notes);
 
             if (!string.IsNullOrEmpty(akaName))
             {
